@@ -55,7 +55,9 @@ namespace BrinoMex
             }
 
             // Combo items follow controller_smart order, so a combo index addresses the same slot
-            // in smart_list, smart_type and the switch lists.
+            // in smart_list, smart_type and the switch lists. This runs on every switch to the
+            // industrial list, so the old items go first.
+            comboBox_ctrl.Items.Clear();
             for (int i = 0; i < model_info.controller_smart.Count; i++)
             {
                 comboBox_ctrl.Items.Add(model_info.controller_smart[i]);

@@ -53,7 +53,7 @@ namespace BrinoMex
 						}
 					}
 						
-					dataGridView1.Rows.Add(new object[] { smart_value[0], smart_value[3], data.smart_info[head], 16 });
+					dataGridView1.Rows.Add(new object[] { smart_value[0], smart_value[3], data.smart_info[head] });
 					s_list.Add(smart_value[0]);
 				}
 			}

@@ -17,6 +17,9 @@ namespace BrinoMex
             {
                 components.Dispose();
             }
+            // MainForm disposes the form without closing it, so the dots stop here.
+            if (disposing)
+                backgroundWorker1.CancelAsync();
             base.Dispose(disposing);
         }
 
@@ -35,6 +38,7 @@ namespace BrinoMex
             // 
             // backgroundWorker1
             // 
+            this.backgroundWorker1.WorkerSupportsCancellation = true;
             this.backgroundWorker1.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker1_DoWork);
             // 
             // pictureBox_mseeage

@@ -31,6 +31,8 @@ namespace BrinoMex
         private void WaittingForm_Shown(object sender, EventArgs e)
         {            
             drawMessage(displayStr);
+            // The worker draws the running dots until the form is disposed.
+            backgroundWorker1.RunWorkerAsync();
         }
 
         protected override CreateParams CreateParams

@@ -212,8 +212,8 @@ namespace BrinoMex
             {
                 if (data.SMART_AverageErase != -1 && data.SMART_AverageErase > alert_data.erase_count)
                 {
-                    check_warning += string.Format("{0} {1}", language.readString("erase warring"), alert_data.erase_count) + Environment.NewLine;
-                    hello += string.Format("{0} {1}", language.readString("erase warring"), alert_data.erase_count) + Environment.NewLine;
+                    check_warning += string.Format("{0} {1}", language.readString("erase warring"), data.SMART_AverageErase) + Environment.NewLine;
+                    hello += string.Format("{0} {1}", language.readString("erase warring"), data.SMART_AverageErase) + Environment.NewLine;
                     event_check = true;
                 }
             }
@@ -257,7 +257,7 @@ namespace BrinoMex
                 if (remain!=-1 && (int)remain < alert_data.health_count)
                 {
                     check_warning += string.Format("{0} {1} %", language.readString("health warring"), (int)remain) + Environment.NewLine;
-                    hello += string.Format("{0} {1} %", language.readString("health  warring"), (int)remain) + Environment.NewLine;
+                    hello += string.Format("{0} {1} %", language.readString("health warring"), (int)remain) + Environment.NewLine;
                     event_check = true;
                 }
             }

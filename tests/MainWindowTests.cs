@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Xunit;
+
+namespace BrinoMex.Tests
+{
+    public class MainWindowTests
+    {
+        static List<string> L(params string[] items)
+        {
+            return new List<string>(items);
+        }
+
+        [Fact]
+        public void UpdateNames_ReturnsHowTheSelectionChanged()
+        {
+            using (DeviceForm devices = new DeviceForm())
+            {
+                // First fill: the first drive is selected by its model and serial.
+                Assert.Equal(1, devices.updateNames(L("M1", "M2"), L("D1", "D2"), L("S1", "S2")));
+                Assert.Equal("M1", devices.current);
+                Assert.Equal("S1", devices.sn);
+
+                Assert.Equal(2, devices.updateNames(L("M1", "M2"), L("D1", "D2"), L("S1", "S2")));
+
+                // The list changes but still holds the selected drive, now second.
+                Assert.Equal(0, devices.updateNames(L("M3", "M1"), L("D3", "D1"), L("S3", "S1")));
+                Assert.Equal("M1", devices.current);
+
+                // Same model with another serial is another drive: the selected one is gone.
+                Assert.Equal(1, devices.updateNames(L("M3", "M1"), L("D3", "D1"), L("S3", "S9")));
+                Assert.Equal("M3", devices.current);
+                Assert.Equal("S3", devices.sn);
+            }
+        }
+
+        [Fact]
+        public void UpdateNames_EmptyListsClearTheSelection()
+        {
+            using (DeviceForm devices = new DeviceForm())
+            {
+                devices.updateNames(L("M1"), L("D1"), L("S1"));
+                List<string> empty = new List<string>();
+                devices.updateNames(empty, empty, empty);
+                Assert.Equal("", devices.current);
+                Assert.Equal("", devices.sn);
+
+                // The same drive coming back is a new selection again.
+                Assert.Equal(1, devices.updateNames(L("M1"), L("D1"), L("S1")));
+            }
+        }
+
+        [Fact]
+        public void FunctionButton_DisabledClickIsIgnored()
+        {
+            using (MainForm main = new MainForm())
+            {
+                PictureBoxClass button = new PictureBoxClass();
+                button.isEnable = false;
+                MethodInfo click = typeof(MainForm).GetMethod("funs_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                click.Invoke(main, new object[] { button, EventArgs.Empty });
+                Assert.False(button.isSelect);
+            }
+        }
+    }
+}
