@@ -6,26 +6,31 @@ using Xunit;
 namespace BrinoMex.Tests
 {
     /// <summary>
-    /// A temp folder laid out like the run folder: machine.txt, Info\model.txt, DriveCheck.exe and
-    /// the drive-tool stand-in under each tool's name in Plugin\.
+    /// Lays a folder out like the run folder: machine.txt, Info\model.txt, DriveCheck.exe (each
+    /// when missing) and the drive-tool stand-in under each tool's name in Plugin\.
     /// </summary>
     internal static class RunFolder
     {
-        public static string make()
+        public static string lay_out(string folder)
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             string config = new DirectoryInfo(bin).Parent.Name;
             string repo = Path.GetFullPath(Path.Combine(bin, "../../../.."));
-            string folder = Path.Combine(Path.GetTempPath(), "brinomex_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(folder, "Info"));
             Directory.CreateDirectory(Path.Combine(folder, "Plugin", "IT1232"));
-            File.Copy(Path.Combine(repo, "stubs", "machine.txt"), Path.Combine(folder, "machine.txt"));
-            File.Copy(Path.Combine(repo, "002_BrinoMex", "Info", "model.txt"), Path.Combine(folder, "Info", "model.txt"));
-            File.Copy(Path.Combine(bin, "DriveCheck.exe"), Path.Combine(folder, "DriveCheck.exe"));
+            copy(Path.Combine(repo, "stubs", "machine.txt"), Path.Combine(folder, "machine.txt"));
+            copy(Path.Combine(repo, "002_BrinoMex", "Info", "model.txt"), Path.Combine(folder, "Info", "model.txt"));
+            copy(Path.Combine(bin, "DriveCheck.exe"), Path.Combine(folder, "DriveCheck.exe"));
             string tool = Path.Combine(repo, "stubs", "DriveTool", "bin", config, "net48", "DriveTool.exe");
             foreach (string name in new string[] { "SCSICmd", "ATATest", "PCIECMD", "EmbestorSD", "IT1232/EmbestorIT1232", "Phison_Smart", "hyLifeTimeInfo" })
-                File.Copy(tool, Path.Combine(folder, "Plugin", name + ".exe"));
+                File.Copy(tool, Path.Combine(folder, "Plugin", name + ".exe"), true);
             return folder;
+        }
+
+        static void copy(string from, string to)
+        {
+            if (!File.Exists(to))
+                File.Copy(from, to);
         }
 
         /// <summary>
@@ -49,26 +54,22 @@ namespace BrinoMex.Tests
 
     /// <summary>
     /// The drive tool writes the drive's files, getInfo and getSmart read them with the shipped
-    /// model.txt. The WMI stand-in reads machine.txt from the current directory, so these tests
-    /// move it to their run folder.
+    /// model.txt. The WMI stand-in reads machine.txt from the current directory, the test
+    /// output folder, which these tests use as their run folder.
     /// </summary>
-    [Collection("current directory")]
-    public class DeviceDataTests : IDisposable
+    [Collection("drive tools")]
+    public class DeviceDataTests
     {
-        string folder = RunFolder.make();
-        string saved = Environment.CurrentDirectory;
+        string folder = RunFolder.lay_out(Environment.CurrentDirectory);
         ModelInfo model_info = new ModelInfo();
 
         public DeviceDataTests()
         {
-            Environment.CurrentDirectory = folder;
             model_info.read_info(Path.Combine(folder, "Info", "model.txt"), false);
-        }
-
-        public void Dispose()
-        {
-            Environment.CurrentDirectory = saved;
-            Directory.Delete(folder, true);
+            // As scan_Devices' deleteBinFile: no tool output is left from an earlier run.
+            foreach (string file in Directory.GetFiles(Path.Combine(folder, "Plugin")))
+                if (!file.EndsWith(".exe"))
+                    File.Delete(file);
         }
 
         /// <summary>
@@ -126,7 +127,7 @@ namespace BrinoMex.Tests
             Assert.Equal(16UL * 1048576, data.TotalNumberOfBytes);
             Assert.Equal(15UL * 1048576, data.FreeBytesAvailable);
             Assert.Equal(41, data.SMART_Temperature);
-            Assert.Equal(10000000L * 512000 / 1048576, data.SMART_TWB);
+            Assert.Equal(20000L * 512000 / 1048576, data.SMART_TWB);
             Assert.Equal(95, data.SMART_RemainLife);
             Assert.Equal(2, data.SMART_AbnormalSutdown);
             Assert.Equal("28", data.smart_info["0B"]);
@@ -137,14 +138,13 @@ namespace BrinoMex.Tests
         [InlineData(7, 4, "Plugin/EmbestorSD.exe", "L: -c", "7.txt", "SIM SD C2 8M", 200, 2000)]
         [InlineData(8, 4, "Plugin/IT1232/EmbestorIT1232.exe", "M: -c", "8-i.txt", "SIM SD C3 8M", 500, 2000)]
         [InlineData(9, 5, "DriveCheck.exe", "Drive=9", null, "SIM SD C4 8M", 300, 3000)]
-        [InlineData(10, 6, "Plugin/Phison_Smart.exe", "-disk=O -device=10", null, "SIM SD C5 8M", 100, 3000)]
         public void Sd_drive_reads_its_family_files(int index, int type, string tool, string arguments, string saved_as, string model, int average, int pe)
         {
             string read = RunFolder.run(folder, tool, arguments);
             // EmbestorSD's output is saved by MainForm.IsEmbestorSD.
             if (saved_as != null)
                 File.WriteAllText(Path.Combine(folder, "Plugin", saved_as), read);
-            DeviceData data = scan(index, type, index + " " + "KLMNO"[index - 6] + ":");
+            DeviceData data = scan(index, type, index + " " + "KLMN"[index - 6] + ":");
 
             Assert.Equal(model, data.model);
             Assert.Equal(average, data.SMART_AverageErase);
@@ -172,11 +172,12 @@ namespace BrinoMex.Tests
         [Fact]
         public void Sd_drive_reporting_no_pe_cycle_keeps_a_nonzero_one()
         {
-            string machine = Path.Combine(folder, "machine.txt");
-            File.WriteAllText(machine, File.ReadAllText(machine).Replace("pe_cycle=3000\nremain_life=97", "pe_cycle=0\nremain_life=97"));
+            // Drive 10 reports no rated PE cycles and, being type 6, has no model row.
             RunFolder.run(folder, "Plugin/Phison_Smart.exe", "-disk=O -device=10");
             DeviceData data = scan(10, 6, "10 O:");
 
+            Assert.Equal("SIM SD C5 8M", data.model);
+            Assert.Equal(100, data.SMART_AverageErase);
             Assert.Equal("0", data.smart_info["09"]);
             Assert.NotEqual(0, data.PE_Cycle);
         }

@@ -8,9 +8,10 @@ namespace BrinoMex.Tests
     /// DriveCheck.exe started under Mono in a folder laid out like the run folder, as
     /// MainForm.DoDriveCheck starts it.
     /// </summary>
+    [Collection("drive tools")]
     public class DriveCheckTests : IDisposable
     {
-        string folder = RunFolder.make();
+        string folder = RunFolder.lay_out(Path.Combine(Path.GetTempPath(), "drivecheck_" + Guid.NewGuid().ToString("N")));
 
         public void Dispose()
         {

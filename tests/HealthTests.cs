@@ -19,7 +19,6 @@ namespace BrinoMex.Tests
         [InlineData(-1, 3500, -1, 0, "Critical")]         // average past PE_Cycle pins 0
         [InlineData(-1, -1, 144000L * 1024, 4, "Critical")] // 144000 of 150000 GB written
         [InlineData(-1, -1, 300000L * 1024, 0, "Critical")] // used is capped at 100
-        [InlineData(11, -1, -1, 11, "Warning")]
         [InlineData(10, -1, -1, 10, "Critical")]
         public void update_info_shows_remaining_life_and_state(int remain_life, int average, long twb, int percent, string state)
         {

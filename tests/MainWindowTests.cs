@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Reflection;
 using Xunit;
 
+// Forms and the simulated drives are shared, so the test classes run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BrinoMex.Tests
 {
     public class MainWindowTests

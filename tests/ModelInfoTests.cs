@@ -135,11 +135,11 @@ namespace BrinoMex.Tests
                 form.Show();
                 Application.DoEvents();
                 Func<string, RadioButton> radio = name => (RadioButton)typeof(DataForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                radio("radioButton_industrial").Checked = true;
+                ComboBox combo = (ComboBox)typeof(DataForm).GetField("comboBox_ctrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                combo.SelectedIndex = 1;
                 radio("radioButton_commercial").Checked = true;
                 radio("radioButton_industrial").Checked = true;
 
-                ComboBox combo = (ComboBox)typeof(DataForm).GetField("comboBox_ctrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 Assert.Equal(info.controller_smart.Count, combo.Items.Count);
             }
         }

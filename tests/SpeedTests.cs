@@ -1,15 +1,25 @@
 using System;
 using System.IO;
+using System.Management;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
 namespace BrinoMex.Tests
 {
+    // Shares the simulated machine's letter folders with the other drive tests.
+    [Collection("drive tools")]
     public class SpeedTests
     {
         bool running;
         int state_calls;
+
+        public SpeedTests()
+        {
+            // The WMI stand-in makes the letter folders of machine.txt on its first query.
+            using (ManagementClass mc = new ManagementClass("Win32_LogicalDisk"))
+                mc.GetInstances();
+        }
 
         static T field<T>(SPeedForm page, string name)
         {
@@ -32,11 +42,12 @@ namespace BrinoMex.Tests
             return page;
         }
 
+        // Drives of machine.txt: 8 is an SD card with an empty 8 MB M:, 5 has no partition and 2 has
+        // 0.2 MB free on E:.
         [Fact]
         public void start_shows_four_figures_and_leaves_no_file()
         {
-            Directory.CreateDirectory("W:");
-            using (SPeedForm page = run(new DeviceData { name = "9 W:", iPartition = 1, FreeBytesAvailable = 20 * 1048576 }))
+                        using (SPeedForm page = run(new DeviceData { name = "8 M:", iPartition = 1 }))
             {
                 Assert.Equal(2, state_calls);
                 foreach (Label value in field<Label[]>(page, "label_values"))
@@ -45,21 +56,20 @@ namespace BrinoMex.Tests
                     Assert.True(double.Parse(value.Text.Split(' ')[0]) > 0);
                 }
                 Assert.Equal("Finished", field<Label>(page, "label_state").Text);
-                Assert.Empty(Directory.GetFiles("W:"));
+                Assert.Empty(Directory.GetFiles("M:"));
             }
         }
 
         [Fact]
         public void refuses_without_partition_or_space()
         {
-            Directory.CreateDirectory("R:");
-            using (SPeedForm page = run(new DeviceData { name = "9", iPartition = 0, FreeBytesAvailable = 20 * 1048576 }))
+            string[] before = Directory.GetFiles("E:");
+            using (SPeedForm page = run(new DeviceData { name = "5", iPartition = 0 }))
                 Assert.Equal("No defined partiiton", field<Label>(page, "label_state").Text);
-            // Half of 1.5 MB is under the 1 MB the file needs.
-            using (SPeedForm page = run(new DeviceData { name = "9 R:", iPartition = 1, FreeBytesAvailable = 1572864 }))
+            using (SPeedForm page = run(new DeviceData { name = "2 E:", iPartition = 1 }))
                 Assert.Equal("Not enough storage", field<Label>(page, "label_state").Text);
             Assert.Equal(0, state_calls);
-            Assert.Empty(Directory.GetFiles("R:"));
+            Assert.Equal(before, Directory.GetFiles("E:"));
         }
     }
 }

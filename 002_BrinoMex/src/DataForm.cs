@@ -497,6 +497,9 @@ namespace BrinoMex
         private void comboBox_ctrl_SelectedIndexChanged(object sender, EventArgs e)
         {
             int i = comboBox_ctrl.SelectedIndex;
+            // Mono raises the event with -1 when the delete handler removes the selected item.
+            if (i == -1)
+                return;
             List<string> buf = model_info.smart_list[i];
 
             // Writes the same layout the modify and add handlers parse: the name header, switch

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Management;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -113,7 +114,7 @@ namespace BrinoMex
                 label_state.Text = language.readString("Need to Format this disk");
                 return;
             }
-            long blocks = (long)(data.FreeBytesAvailable / block_size) - 1;
+            long blocks = (long)(letter_free_space(letters[1]) / block_size) - 1;
             if (blocks < 1)
             {
                 label_state.Text = language.readString("Not enough storage");
@@ -137,6 +138,25 @@ namespace BrinoMex
             scan_thread = new Thread(() => scan_work(folder, blocks));
             scan_thread.IsBackground = true;
             scan_thread.Start();
+        }
+
+        /// <summary>
+        /// FreeSpace of one letter, asked from WMI when Start is pressed; data.FreeBytesAvailable
+        /// sums all of the drive's letters and dates from the drive scan. A letter WMI doesn't
+        /// list, or an unformatted one, has 0.
+        /// </summary>
+        private ulong letter_free_space(string letter)
+        {
+            ulong free = 0;
+            using (ManagementClass mc = new ManagementClass("Win32_LogicalDisk"))
+            {
+                foreach (ManagementObject mo in mc.GetInstances())
+                {
+                    if (mo["Name"].ToString() == letter)
+                        free = Convert.ToUInt64(mo["FreeSpace"]);
+                }
+            }
+            return free;
         }
 
         /// <summary>
@@ -339,11 +359,10 @@ namespace BrinoMex
             // 
             // label_state
             // 
-            this.label_state.AutoSize = true;
             this.label_state.BackColor = System.Drawing.Color.Transparent;
             this.label_state.Location = new System.Drawing.Point(30, 30);
             this.label_state.Name = "label_state";
-            this.label_state.Size = new System.Drawing.Size(0, 18);
+            this.label_state.Size = new System.Drawing.Size(390, 18);
             this.label_state.TabIndex = 0;
             // 
             // pictureBox_progress
@@ -357,11 +376,10 @@ namespace BrinoMex
             // 
             // label_notice
             // 
-            this.label_notice.AutoSize = true;
             this.label_notice.BackColor = System.Drawing.Color.Transparent;
             this.label_notice.Location = new System.Drawing.Point(30, 125);
             this.label_notice.Name = "label_notice";
-            this.label_notice.Size = new System.Drawing.Size(0, 18);
+            this.label_notice.Size = new System.Drawing.Size(390, 18);
             this.label_notice.TabIndex = 2;
             // 
             // label_scan
@@ -376,21 +394,19 @@ namespace BrinoMex
             // 
             // label_time
             // 
-            this.label_time.AutoSize = true;
             this.label_time.BackColor = System.Drawing.Color.Transparent;
             this.label_time.Location = new System.Drawing.Point(29, 355);
             this.label_time.Name = "label_time";
-            this.label_time.Size = new System.Drawing.Size(60, 18);
+            this.label_time.Size = new System.Drawing.Size(400, 18);
             this.label_time.TabIndex = 6;
             this.label_time.Text = "Time :";
             // 
             // label_result
             // 
-            this.label_result.AutoSize = true;
             this.label_result.BackColor = System.Drawing.Color.Transparent;
             this.label_result.Location = new System.Drawing.Point(29, 385);
             this.label_result.Name = "label_result";
-            this.label_result.Size = new System.Drawing.Size(70, 18);
+            this.label_result.Size = new System.Drawing.Size(400, 18);
             this.label_result.TabIndex = 7;
             this.label_result.Text = "Result :";
             // 

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Management;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -104,7 +105,7 @@ namespace BrinoMex
                 label_state.Text = language.readString("No defined partiiton");
                 return;
             }
-            long size = Math.Min(file_max, (long)(data.FreeBytesAvailable / 2)) / block_size * block_size;
+            long size = Math.Min(file_max, (long)(letter_free_space(letters[1]) / 2)) / block_size * block_size;
             if (size < block_size)
             {
                 label_state.Text = language.readString("Not enough storage");
@@ -120,6 +121,25 @@ namespace BrinoMex
             Thread speed_thread = new Thread(() => speed_work(file, size, passes));
             speed_thread.IsBackground = true;
             speed_thread.Start();
+        }
+
+        /// <summary>
+        /// FreeSpace of one letter, asked from WMI when Start is pressed; data.FreeBytesAvailable
+        /// sums all of the drive's letters and dates from the drive scan. A letter WMI doesn't
+        /// list, or an unformatted one, has 0.
+        /// </summary>
+        private ulong letter_free_space(string letter)
+        {
+            ulong free = 0;
+            using (ManagementClass mc = new ManagementClass("Win32_LogicalDisk"))
+            {
+                foreach (ManagementObject mo in mc.GetInstances())
+                {
+                    if (mo["Name"].ToString() == letter)
+                        free = Convert.ToUInt64(mo["FreeSpace"]);
+                }
+            }
+            return free;
         }
 
         /// <summary>
@@ -373,47 +393,42 @@ namespace BrinoMex
             // 
             // label_seq_write_value
             // 
-            this.label_seq_write_value.AutoSize = true;
             this.label_seq_write_value.BackColor = System.Drawing.Color.Transparent;
             this.label_seq_write_value.Location = new System.Drawing.Point(345, 20);
             this.label_seq_write_value.Name = "label_seq_write_value";
-            this.label_seq_write_value.Size = new System.Drawing.Size(0, 18);
+            this.label_seq_write_value.Size = new System.Drawing.Size(100, 18);
             this.label_seq_write_value.TabIndex = 8;
             // 
             // label_seq_read_value
             // 
-            this.label_seq_read_value.AutoSize = true;
             this.label_seq_read_value.BackColor = System.Drawing.Color.Transparent;
             this.label_seq_read_value.Location = new System.Drawing.Point(345, 60);
             this.label_seq_read_value.Name = "label_seq_read_value";
-            this.label_seq_read_value.Size = new System.Drawing.Size(0, 18);
+            this.label_seq_read_value.Size = new System.Drawing.Size(100, 18);
             this.label_seq_read_value.TabIndex = 9;
             // 
             // label_4k_write_value
             // 
-            this.label_4k_write_value.AutoSize = true;
             this.label_4k_write_value.BackColor = System.Drawing.Color.Transparent;
             this.label_4k_write_value.Location = new System.Drawing.Point(345, 100);
             this.label_4k_write_value.Name = "label_4k_write_value";
-            this.label_4k_write_value.Size = new System.Drawing.Size(0, 18);
+            this.label_4k_write_value.Size = new System.Drawing.Size(100, 18);
             this.label_4k_write_value.TabIndex = 10;
             // 
             // label_4k_read_value
             // 
-            this.label_4k_read_value.AutoSize = true;
             this.label_4k_read_value.BackColor = System.Drawing.Color.Transparent;
             this.label_4k_read_value.Location = new System.Drawing.Point(345, 140);
             this.label_4k_read_value.Name = "label_4k_read_value";
-            this.label_4k_read_value.Size = new System.Drawing.Size(0, 18);
+            this.label_4k_read_value.Size = new System.Drawing.Size(100, 18);
             this.label_4k_read_value.TabIndex = 11;
             // 
             // label_state
             // 
-            this.label_state.AutoSize = true;
             this.label_state.BackColor = System.Drawing.Color.Transparent;
             this.label_state.Location = new System.Drawing.Point(29, 320);
             this.label_state.Name = "label_state";
-            this.label_state.Size = new System.Drawing.Size(0, 18);
+            this.label_state.Size = new System.Drawing.Size(400, 18);
             this.label_state.TabIndex = 3;
             // 
             // SPeedForm

@@ -154,10 +154,10 @@ namespace BrinoMex
             {
                 for (int i = 1; i < names.Length; i++)
                 {
-                    DirectoryInfo root = new DirectoryInfo(names[i] + "\\");
-                    foreach (FileInfo file in root.GetFiles())
+                    DirectoryInfo drive = new DirectoryInfo(names[i] + "\\");
+                    foreach (FileInfo file in drive.GetFiles())
                         file.Delete();
-                    foreach (DirectoryInfo dir in root.GetDirectories())
+                    foreach (DirectoryInfo dir in drive.GetDirectories())
                         if ((dir.Attributes & FileAttributes.System) == 0)
                             dir.Delete(true);
                 }
@@ -170,12 +170,12 @@ namespace BrinoMex
         }
 
         /// <summary>
-        /// Full erase: the tool that probed the drive's type sends the security erase. As with
-        /// the probes, empty output or a line with "error" is a failure.
+        /// Full erase: the tool that probed the drive's type, in the drive's Plugin folder (root),
+        /// sends the security erase. As with the probes, empty output or a line with "error" is a
+        /// failure.
         /// </summary>
         private bool secure_erase(DeviceData data)
         {
-            string folder = Application.StartupPath + "\\Plugin";
             string tool;
             switch (data.type)
             {
@@ -195,7 +195,7 @@ namespace BrinoMex
             }
 
             Process process = new Process();
-            process.StartInfo.FileName = folder + "\\" + tool;
+            process.StartInfo.FileName = data.root + "\\" + tool;
             process.StartInfo.Arguments = "-dsk " + data.iIndex + " -erase";
             process.StartInfo.UseShellExecute = false;
             process.StartInfo.CreateNoWindow = true;
@@ -297,11 +297,10 @@ namespace BrinoMex
             // 
             // label_result
             // 
-            this.label_result.AutoSize = true;
             this.label_result.BackColor = System.Drawing.Color.Transparent;
             this.label_result.Location = new System.Drawing.Point(29, 375);
             this.label_result.Name = "label_result";
-            this.label_result.Size = new System.Drawing.Size(130, 18);
+            this.label_result.Size = new System.Drawing.Size(420, 22);
             this.label_result.TabIndex = 3;
             this.label_result.Text = "Erase Result :";
             // 

@@ -306,6 +306,7 @@ namespace BrinoMex
                     
                     hello += string.Format("{0},{1}={2}", vars[0], vars[3], data.smart_info[vv]) + Environment.NewLine;
                     check_warning += string.Format("{0},{1}={2}", vars[0], vars[3], data.smart_info[vv]) + Environment.NewLine;
+                    all.Add(vars[0]);
                 }
                 // Enabling the SMART dump marks every check as an event, so a report is sent or
                 // logged on each scheduled check even when no limit is crossed.
