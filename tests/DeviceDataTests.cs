@@ -154,14 +154,14 @@ namespace BrinoMex.Tests
         [Fact]
         public void Value_the_drive_does_not_report_is_minus_one()
         {
-            // SIMSA2 lists A9 (remaining life), which drive 2 lacks, and no C3; NVMe has no
-            // erase counts.
+            // SIMSA2 lists A9 (remaining life) and A7 (average erase), which drive 2 lacks, and no
+            // C3; NVMe has no erase counts.
             RunFolder.run(folder, "Plugin/SCSICmd.exe", "-dsk 2 -smart");
             DeviceData ata = scan(2, 0, "2 E:");
             Assert.Equal("", ata.smart_info["A9"]);
             Assert.Equal(-1, ata.SMART_RemainLife);
             Assert.Equal(-1, ata.SMART_HER);
-            Assert.Equal(1500, ata.SMART_AverageErase);
+            Assert.Equal(-1, ata.SMART_AverageErase);
 
             RunFolder.run(folder, "Plugin/SCSICmd.exe", "-dsk 3 -pcieJMicron");
             DeviceData nvme = scan(3, 7, "3 H:");
