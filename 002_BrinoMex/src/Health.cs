@@ -56,33 +56,8 @@ namespace BrinoMex
             label_life.Text = language.readString("ESTIMATED LIFE REMAINING");
             button_smart.Text = language.readString("Smart");
 
-            // Remaining life as AlertInfo.process_alert finds it: the drive's own figure, else the
-            // average erase count against PE_Cycle, else the bytes written against the rated
-            // writes (capacity × PE_Cycle in GB / WAF).
-            decimal remain = data.SMART_RemainLife;
-            if (remain == -1)
-            {
-                if (data.SMART_AverageErase != -1)
-                {
-                    if (data.SMART_AverageErase >= data.PE_Cycle)
-                    {
-                        remain = 0;
-                    }
-                    else
-                    {
-                        remain = (1 - ((decimal)data.SMART_AverageErase / data.PE_Cycle)) * 100;
-                    }
-                }
-                else
-                {
-                    remain = (decimal)(data.SMART_TWB / 1024) / ((decimal)((ulong)((long)data.TotalNumberOfBytes * data.PE_Cycle) / 1024 / 1024 / 1024) / data.WAF) * 100;
-                    if (remain > 100)
-                    {
-                        remain = 100;
-                    }
-                    remain = 100 - remain;
-                }
-            }
+            // Remaining life as the alert check finds it.
+            decimal remain = AlertInfo.remain_life(data);
 
             // Good from 50 %, the health limit that ALERT NOTIFY starts with (below it the alert
             // warns); Critical at 10 % or less; Warning in between.

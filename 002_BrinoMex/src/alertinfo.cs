@@ -219,38 +219,7 @@ namespace BrinoMex
             }
             if (alert_data.health)
             {
-                decimal remain = data.SMART_RemainLife;
-                if (remain == -1)
-                {
-                    if (data.SMART_AverageErase != -1)
-                    {
-                        // An average erase count at or past PE_Cycle pins remaining life at 0.
-                        // Otherwise it is the unused share of the rated cycles, e.g. 300 of 3000
-                        // gives 90.
-                        if (data.SMART_AverageErase >= data.PE_Cycle)
-                        {
-                            remain = 0;
-                        }
-                        else
-                        {
-                            remain = (1 - ((decimal)data.SMART_AverageErase / data.PE_Cycle)) * 100;
-                        }
-                    }
-                    else
-                    {
-                        // With no remaining-life or erase-count attribute, remaining life is
-                        // estimated from total bytes written against rated endurance: capacity
-                        // times PE_Cycle, in GiB, divided by WAF. The used percentage is capped at
-                        // 100 and then inverted, so heavy writing gives 0, never a negative value.
-                        remain = (decimal)(data.SMART_TWB / 1024) / ((decimal)((ulong)((long)data.TotalNumberOfBytes * data.PE_Cycle) / 1024 / 1024 / 1024) / data.WAF) * 100;
-                        if (remain > 100)
-                        {
-                            remain = 100;
-                        }
-                        remain = 100 - remain;
-
-                    }
-                }
+                decimal remain = remain_life(data);
 
                 // The value is truncated to int before comparison, so 19.9 against a limit of 20
                 // counts as 19 and raises the warning.
@@ -353,6 +322,46 @@ namespace BrinoMex
 
             }
 
+        }
+        /// <summary>
+        /// Remaining life in %: the drive's own figure, else from the average erase count, else
+        /// from the bytes written. The HEALTH page shows the same figure.
+        /// </summary>
+        public static decimal remain_life(DeviceData data)
+        {
+            decimal remain = data.SMART_RemainLife;
+            if (remain == -1)
+            {
+                if (data.SMART_AverageErase != -1)
+                {
+                    // An average erase count at or past PE_Cycle pins remaining life at 0.
+                    // Otherwise it is the unused share of the rated cycles, e.g. 300 of 3000
+                    // gives 90.
+                    if (data.SMART_AverageErase >= data.PE_Cycle)
+                    {
+                        remain = 0;
+                    }
+                    else
+                    {
+                        remain = (1 - ((decimal)data.SMART_AverageErase / data.PE_Cycle)) * 100;
+                    }
+                }
+                else
+                {
+                    // With no remaining-life or erase-count attribute, remaining life is
+                    // estimated from total bytes written against rated endurance: capacity
+                    // times PE_Cycle, in GiB, divided by WAF. The used percentage is capped at
+                    // 100 and then inverted, so heavy writing gives 0, never a negative value.
+                    remain = (decimal)(data.SMART_TWB / 1024) / ((decimal)((ulong)((long)data.TotalNumberOfBytes * data.PE_Cycle) / 1024 / 1024 / 1024) / data.WAF) * 100;
+                    if (remain > 100)
+                    {
+                        remain = 100;
+                    }
+                    remain = 100 - remain;
+
+                }
+            }
+            return remain;
         }
         string ulong_2_string(ulong value, Boolean dot)
         {
