@@ -154,6 +154,25 @@ namespace BrinoMex
         }
 
         /// <summary>
+        /// FreeSpace of one letter, asked from WMI now: the diagnostic and performance pages ask
+        /// it when Start is pressed, since FreeBytesAvailable sums all of the drive's letters and
+        /// dates from the drive scan. A letter WMI doesn't list, or an unformatted one, has 0.
+        /// </summary>
+        public static ulong letter_free_space(string letter)
+        {
+            ulong free = 0;
+            using (ManagementClass mc = new ManagementClass("Win32_LogicalDisk"))
+            {
+                foreach (ManagementObject mo in mc.GetInstances())
+                {
+                    if (mo["Name"].ToString() == letter)
+                        free = Convert.ToUInt64(mo["FreeSpace"]);
+                }
+            }
+            return free;
+        }
+
+        /// <summary>
         /// Controller section item lines are "ID,a,b,Content". The section's type tells where a
         /// and b point in the drive's SMART data:
         ///   type 0, ATA SMART attribute table (N.bin of types 0, 1): a is the attribute id

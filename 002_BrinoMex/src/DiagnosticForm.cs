@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Management;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -114,7 +113,7 @@ namespace BrinoMex
                 label_state.Text = language.readString("Need to Format this disk");
                 return;
             }
-            long blocks = (long)(letter_free_space(letters[1]) / block_size) - 1;
+            long blocks = (long)(DeviceData.letter_free_space(letters[1]) / block_size) - 1;
             if (blocks < 1)
             {
                 label_state.Text = language.readString("Not enough storage");
@@ -138,25 +137,6 @@ namespace BrinoMex
             scan_thread = new Thread(() => scan_work(folder, blocks));
             scan_thread.IsBackground = true;
             scan_thread.Start();
-        }
-
-        /// <summary>
-        /// FreeSpace of one letter, asked from WMI when Start is pressed; data.FreeBytesAvailable
-        /// sums all of the drive's letters and dates from the drive scan. A letter WMI doesn't
-        /// list, or an unformatted one, has 0.
-        /// </summary>
-        private ulong letter_free_space(string letter)
-        {
-            ulong free = 0;
-            using (ManagementClass mc = new ManagementClass("Win32_LogicalDisk"))
-            {
-                foreach (ManagementObject mo in mc.GetInstances())
-                {
-                    if (mo["Name"].ToString() == letter)
-                        free = Convert.ToUInt64(mo["FreeSpace"]);
-                }
-            }
-            return free;
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Management;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -105,7 +104,7 @@ namespace BrinoMex
                 label_state.Text = language.readString("No defined partiiton");
                 return;
             }
-            long size = Math.Min(file_max, (long)(letter_free_space(letters[1]) / 2)) / block_size * block_size;
+            long size = Math.Min(file_max, (long)(DeviceData.letter_free_space(letters[1]) / 2)) / block_size * block_size;
             if (size < block_size)
             {
                 label_state.Text = language.readString("Not enough storage");
@@ -121,25 +120,6 @@ namespace BrinoMex
             Thread speed_thread = new Thread(() => speed_work(file, size, passes));
             speed_thread.IsBackground = true;
             speed_thread.Start();
-        }
-
-        /// <summary>
-        /// FreeSpace of one letter, asked from WMI when Start is pressed; data.FreeBytesAvailable
-        /// sums all of the drive's letters and dates from the drive scan. A letter WMI doesn't
-        /// list, or an unformatted one, has 0.
-        /// </summary>
-        private ulong letter_free_space(string letter)
-        {
-            ulong free = 0;
-            using (ManagementClass mc = new ManagementClass("Win32_LogicalDisk"))
-            {
-                foreach (ManagementObject mo in mc.GetInstances())
-                {
-                    if (mo["Name"].ToString() == letter)
-                        free = Convert.ToUInt64(mo["FreeSpace"]);
-                }
-            }
-            return free;
         }
 
         /// <summary>
