@@ -202,8 +202,8 @@ namespace DriveTool
         }
 
         /// <summary>
-        /// Reads the description; creates each missing letter folder (with its fill file) but
-        /// not an unformatted one.
+        /// Reads the description. The letter folders are the WMI stand-in's, which the program
+        /// queries before any tool runs.
         /// </summary>
         public static List<Drive> read_machine(string file)
         {
@@ -228,7 +228,7 @@ namespace DriveTool
                     if (key == "attr")
                         drive.attrs.Add(value);
                     else if (key == "disk")
-                        drive.add_disk(value);
+                        drive.letters.Add(value.Split(' ')[0].ToUpper());
                     else if (key == "family")
                         drive.family = value;
                     else
@@ -236,21 +236,6 @@ namespace DriveTool
                 }
             }
             return drives;
-        }
-
-        void add_disk(string value)
-        {
-            string[] fields = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            letters.Add(fields[0].ToUpper());
-            if (fields.Length > 2 && fields[2] == "unformatted")
-                return;
-            if (!Directory.Exists(fields[0]))
-            {
-                Directory.CreateDirectory(fields[0]);
-                if (fields.Length > 2)
-                    File.WriteAllBytes(Path.Combine(fields[0], "fill.bin"),
-                        new byte[(long)(decimal.Parse(fields[2], CultureInfo.InvariantCulture) * 1048576)]);
-            }
         }
 
         static void ascii(byte[] data, int offset, int length, string text)
