@@ -134,13 +134,17 @@ namespace BrinoMex.Tests
                 form.model_info = info;
                 form.Show();
                 Application.DoEvents();
-                Func<string, RadioButton> radio = name => (RadioButton)typeof(DataForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                ComboBox combo = (ComboBox)typeof(DataForm).GetField("comboBox_ctrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Func<string, object> field = name => typeof(DataForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                ComboBox combo = (ComboBox)field("comboBox_ctrl");
                 combo.SelectedIndex = 1;
-                radio("radioButton_commercial").Checked = true;
-                radio("radioButton_industrial").Checked = true;
+                // Modify renames the selected controller in the model too, so the lists rebuilt
+                // from it keep the new name.
+                ((TextBox)field("textBox_smart")).Text = "[ctlZ]\r\n0C,0,5,Power cycles";
+                typeof(DataForm).GetMethod("button_smart_modify_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                ((RadioButton)field("radioButton_commercial")).Checked = true;
+                ((RadioButton)field("radioButton_industrial")).Checked = true;
 
-                Assert.Equal(info.controller_smart.Count, combo.Items.Count);
+                Assert.Equal(new[] { "ctlA", "ctlZ" }, combo.Items.Cast<object>().Select(item => item.ToString()));
             }
         }
     }

@@ -370,6 +370,7 @@ namespace BrinoMex
                         if (new_list.Count > 0)
                         {
                             model_info.smart_list[comboBox_ctrl.SelectedIndex] = new_list;
+                            model_info.controller_smart[comboBox_ctrl.SelectedIndex] = new_controller;
                             comboBox_ctrl.Items[comboBox_ctrl.SelectedIndex] = new_controller;
                         }
                         else
