@@ -9,11 +9,12 @@ namespace DriveCheck
     {
         static void Main(string[] args)
         {
-            string s = args[0];
+            // No argument, or no value after "Drive", is a failed check like any other.
+            string s = (args.Length > 0) ? args[0] : "";
 
             string[] strSplit = s.Split('=');
 
-            if (strSplit[0] == "Drive")
+            if (strSplit[0] == "Drive" && strSplit.Length > 1)
             {
                 // Rejecting spaces, tabs and quotes keeps the drive value from splitting into
                 // extra arguments, since it is pasted unquoted into both command lines.
@@ -28,9 +29,9 @@ namespace DriveCheck
 
                 cmd1.StartInfo.FileName = strFilePath + "\\" + "hyLifeTimeInfo.exe";
 
-                // The lifetime data is written to "<drive>_smart.bin" under Plugin, relative to
-                // the current directory rather than the executable's folder.
-                cmd1.StartInfo.Arguments = "-device=" + strSplit[1] +" -cmd=lifeTimeInfo -file=.\\Plugin\\" + strSplit[1] + "_smart.bin -b";
+                // The lifetime data is written to "<drive>_smart.bin" under the Plugin folder beside
+                // this executable, where BrinoMex looks for it.
+                cmd1.StartInfo.Arguments = "-device=" + strSplit[1] +" -cmd=lifeTimeInfo -file=\"" + strFilePath + "\\" + strSplit[1] + "_smart.bin\" -b";
 
                 cmd1.StartInfo.UseShellExecute = false;
 
@@ -59,7 +60,7 @@ namespace DriveCheck
 
                     cmd2.StartInfo.FileName = strFilePath + "\\" + "hyLifeTimeInfo.exe";
 
-                    cmd2.StartInfo.Arguments = "-device=" + strSplit[1] + " -cmd=firmwareVersion -file=.\\Plugin\\" + strSplit[1] + ".bin -b";
+                    cmd2.StartInfo.Arguments = "-device=" + strSplit[1] + " -cmd=firmwareVersion -file=\"" + strFilePath + "\\" + strSplit[1] + ".bin\" -b";
 
                     cmd2.StartInfo.UseShellExecute = false;
 

@@ -226,13 +226,12 @@ namespace BrinoMex
                     {
                         // The port is parsed here, so a port that does not fit an int, or that
                         // SmtpClient rejects, ends in the catch below and its message is shown.
-                        SmtpClient smtp = new SmtpClient(textBox_host.Text, Convert.ToInt32(textBox_port.Text));
-                        smtp.Credentials = new NetworkCredential(textBox_id.Text, textBox_password.Text);
-                        smtp.EnableSsl = checkBox_ssl.Checked;
-                        smtp.Send(textBox_from.Text, textBox_to.Text, "smart", smart_string);
-                        // Dispose is only reached when Send succeeds; on failure the client is
-                        // left to be collected.
-                        smtp.Dispose();
+                        using (SmtpClient smtp = new SmtpClient(textBox_host.Text, Convert.ToInt32(textBox_port.Text)))
+                        {
+                            smtp.Credentials = new NetworkCredential(textBox_id.Text, textBox_password.Text);
+                            smtp.EnableSsl = checkBox_ssl.Checked;
+                            smtp.Send(textBox_from.Text, textBox_to.Text, "smart", smart_string);
+                        }
                         MessageBox.Show(language.readString("Finished"));
                     }
                     catch (Exception mail_err)
@@ -251,9 +250,10 @@ namespace BrinoMex
         {
             string parameter = "";
             // The above limit must not be lower than the below limit. Equal values pass, e.g. 40
-            // and 40. The boxes accept only digits and control keys, but an empty box still fails
-            // Convert.ToInt32.
-            if (checkBox_temperature.Checked && Convert.ToInt32(textBox_above.Text) < Convert.ToInt32(textBox_below.Text))
+            // and 40. The boxes accept only digits and control keys; an empty box gets the same
+            // message.
+            int above, below;
+            if (checkBox_temperature.Checked && (!int.TryParse(textBox_above.Text, out above) || !int.TryParse(textBox_below.Text, out below) || above < below))
             {
                 MessageBox.Show(language.readString("temp range"));
                 return;

@@ -236,6 +236,7 @@ namespace BrinoMex
 
             label_total.Text = string.Format("{0} : {1}", language.readString("Total space"), ulong_2_string(total_capacity, true));
 
+            label_zero.Text = "0";
             label_max.Text = ulong_2_string(total_capacity, false);
             // The max label sits at the bar's right end and the mid label at its centre. Both
             // positions use widths set by the new text.

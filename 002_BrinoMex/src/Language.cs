@@ -92,7 +92,7 @@ namespace BrinoMex
                 myDic.Add("Total LBA Write Count", "Total LBA Write Count");
                 myDic.Add("Unable to perform/run Secure Erase.", "Unable to perform/run Secure Erase.");
                 myDic.Add("Valid Spare Blocks", "Valid Spare Blocks");
-                myDic.Add("Warning", "Warrning");
+                myDic.Add("Warning", "Warning");
                 myDic.Add("WEAR OUT COUNT", "WEAR OUT COUNT");
                 myDic.Add("Failed", "Failed");
                 myDic.Add("Total space", "Total space");
@@ -192,7 +192,7 @@ namespace BrinoMex
                 myDic.Add("Need to Format this disk", "このディスクをフォーマットする必要がある");
                 myDic.Add("No defined partiiton", "定義されたパーティションがありません。");
                 myDic.Add("Not enough storage", "容量が不足しています。");
-                myDic.Add("Not SP Naming","モデル名が命名規則に従わず、スマートツーリズムが正しく表示されない場合があります。");
+                myDic.Add("Not SP Naming","モデル名が命名規則に従わず、SMART属性が正しく表示されない場合があります。");
                 myDic.Add("Number of New Bad Blocks", "不良ブロック数");
                 myDic.Add("Number of Valid Spare Blocks", "有効スペアブロック数");
                 myDic.Add("PE Cycles in Spec. Per Block", "仕様のPEサイクルブロックごと");
@@ -209,7 +209,7 @@ namespace BrinoMex
                 myDic.Add("Select Function", "機能の選択");
                 myDic.Add("Sequential Read", "シーケンシャルリード");
                 myDic.Add("Sequential Write", "シーケンシャルライト");
-                myDic.Add("Serial Number", "ロット番号");
+                myDic.Add("Serial Number", "シリアル番号");
                 myDic.Add("Spare Blocks Count", "スペアブロック数");
                 myDic.Add("Stop", "中止");
                 myDic.Add("The function will erase all of the data from this device", "この機能はデバイスから全てのデータを削除します。");
@@ -277,7 +277,7 @@ namespace BrinoMex
                 myDic.Add("temp below", "警告：ディスクの温度は設定範囲以下です。現在の温度は");
                 myDic.Add("temp range", "上限温度の設定は下限温度より高くするのが必要です");
                 myDic.Add("capacity warring", "警告：ディスクの容量は設定より低いです。現在の容量は");
-                myDic.Add("erase warring", "警告：ディスクの平均消去処理回数は設定より高いです。現在の容量は");
+                myDic.Add("erase warring", "警告：ディスクの平均消去処理回数は設定より高いです。現在の平均消去処理回数は");
                 myDic.Add("health warring", "警告：ディスクの健康率は設定閾値より低いです。現在の健康率は");
                 myDic.Add("Alert enable", "アラート有効");
                 myDic.Add("Alert disable", "アラート無効");

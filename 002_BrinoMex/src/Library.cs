@@ -82,7 +82,11 @@ namespace BrinoMex
                 // The right cap is placed right after the last slice, so its position follows the
                 // rounded slice count and not the exact value of c.
                 g.DrawImage(t1, new System.Drawing.Point(mm.Width + r.Width * time + 4, 5));
+                g.Dispose();
             }
+            // Only pp is handed on; the pieces and their Graphics go now.
+            g1.Dispose(); g2.Dispose(); g3.Dispose();
+            mm.Dispose(); r.Dispose(); t1.Dispose(); tt.Dispose(); source.Dispose();
             return pp;
         }
 
@@ -122,7 +126,10 @@ namespace BrinoMex
                     g.DrawImage(r, new System.Drawing.Point(4 + mm.Width + r.Width * i, 3));
                 }
                 g.DrawImage(t1, new System.Drawing.Point(mm.Width + r.Width * time + 4, 3));
+                g.Dispose();
             }
+            g1.Dispose(); g2.Dispose(); g3.Dispose();
+            mm.Dispose(); r.Dispose(); t1.Dispose(); tt.Dispose(); source.Dispose();
             return pp;
         }
 

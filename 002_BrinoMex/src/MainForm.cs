@@ -1363,6 +1363,9 @@ namespace BrinoMex
         {
             String[] name = device.name.Split(new Char[] { ' ' });
             string folder = Application.StartupPath + "\\Plugin";
+            // A drive without a letter has nothing to pass, so the next probe gets it.
+            if (name.Length < 2)
+                return false;
 
             Process process = new Process();
             process.StartInfo.FileName = folder + "\\Phison_Smart.exe";
@@ -1373,6 +1376,7 @@ namespace BrinoMex
             process.StartInfo.Verb = "runas";
             process.Start();
             process.WaitForExit();
+            process.Close();
             string output_file = Path.Combine(folder, String.Format("{0}_smart.txt", iIndex));
             if (File.Exists(output_file))
                 return true;
@@ -1404,7 +1408,7 @@ namespace BrinoMex
 
             Process process = new Process();
             process.StartInfo.FileName = folder + "\\hyLifeTimeInfo.exe";
-            process.StartInfo.Arguments = String.Format("-device={0} -cmd=lifeTimeInfo -file=.\\Plugin\\{0}_smart.bin -b", iIndex);//write smart to file
+            process.StartInfo.Arguments = String.Format("-device={0} -cmd=lifeTimeInfo -file=\"{1}\\{0}_smart.bin\" -b", iIndex, folder);//write smart to file
             process.StartInfo.UseShellExecute = false;
             process.StartInfo.CreateNoWindow = true;
             process.StartInfo.RedirectStandardOutput = true;
@@ -1423,7 +1427,7 @@ namespace BrinoMex
                 //To get FW and Model
                 process = new Process();
                 process.StartInfo.FileName = folder + "\\hyLifeTimeInfo.exe";
-                process.StartInfo.Arguments = String.Format("-device={0} -cmd=firmwareVersion -file=.\\Plugin\\{0}.bin -b", iIndex);
+                process.StartInfo.Arguments = String.Format("-device={0} -cmd=firmwareVersion -file=\"{1}\\{0}.bin\" -b", iIndex, folder);
                 process.StartInfo.UseShellExecute = false;
                 process.StartInfo.CreateNoWindow = true;
                 process.StartInfo.RedirectStandardOutput = true;
@@ -1432,8 +1436,8 @@ namespace BrinoMex
                 string read_get_id = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
                 process.Close();
-                write_report(read);
-                read_line = read.Replace("\r", "").Split('\n');
+                write_report(read_get_id);
+                read_line = read_get_id.Replace("\r", "").Split('\n');
                 if ( read_get_id.IndexOf("failed to")==-1)
                     return true;
                 return false;

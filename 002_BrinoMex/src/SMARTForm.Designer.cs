@@ -100,11 +100,18 @@ namespace BrinoMex
 				pecentage = data_current.SMART_TWB / (decimal)(1024 * 1024);
 				data_report += string.Format("Host Write : {0} TB", pecentage.ToString("0.00")) + Environment.NewLine;
 
-				pecentage = (decimal)((ulong)((long)data_current.TotalNumberOfBytes * data_current.PE_Cycle) / 1024 / 1024 / 1024) / data_current.WAF;
+				pecentage = (decimal)((ulong)((long)data_current.TotalNumberOfBytes * data_current.PE_Cycle) / 1024 / 1024 / 1024) / 1024 / data_current.WAF;
 				data_report += string.Format("TBW : {0} TB", pecentage.ToString("0.00")) + Environment.NewLine;
 
-				pecentage = (decimal)(data_current.SMART_TWB / 1024) / pecentage;
-				data_report += string.Format("Percentage : {0}", pecentage.ToString("P")) + Environment.NewLine;
+				if (pecentage != 0)
+				{
+					pecentage = (decimal)(data_current.SMART_TWB / 1024) / 1024 / pecentage;
+					data_report += string.Format("Percentage : {0}", pecentage.ToString("P")) + Environment.NewLine;
+				}
+				else
+				{
+					data_report += "Percentage : N/A" + Environment.NewLine;
+				}
 			}
 
 			if (data_current.SMART_Temperature != -1)

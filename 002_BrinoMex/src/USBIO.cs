@@ -35,7 +35,7 @@ namespace BrinoMex
 
             // -1 is INVALID_HANDLE_VALUE. On any failure the method returns -1, which callers
             // compare against.
-            if (hHandle.ToInt32() != -1)
+            if (hHandle.ToInt64() != -1)
             {
                 WindowAPI.STORAGE_DEVICE_NUMBER sdn = new WindowAPI.STORAGE_DEVICE_NUMBER();
                 int nBytes = Marshal.SizeOf(sdn);
@@ -80,7 +80,7 @@ namespace BrinoMex
                 IntPtr.Zero,
                 WindowAPI.OPEN_EXISTING, 0, IntPtr.Zero);
 
-            if (hHandle.ToInt32() != -1)
+            if (hHandle.ToInt64() != -1)
             {
                 // 0x0007405C: IOCTL_DISK_GET_LENGTH_INFO
                 bool result =
@@ -368,7 +368,7 @@ namespace BrinoMex
 
             List<string> devicePathOnly = new List<string>(); /* deviceName Only in this method*/
 
-            if (hUsbDevInfo.ToInt32() != -1)
+            if (hUsbDevInfo.ToInt64() != -1)
             {
                 bool bResult;
                 int i = 0;
@@ -407,7 +407,7 @@ namespace BrinoMex
                                                                         0,
                                                                         IntPtr.Zero);
 
-                            if (hChildDevInfo.ToInt32() != -1)
+                            if (hChildDevInfo.ToInt64() != -1)
                             {
                                 WindowAPI.USB_NODE_INFORMATION NodeInfo = new WindowAPI.USB_NODE_INFORMATION();
                                 NodeInfo.NodeType = 0x0;
@@ -588,7 +588,7 @@ namespace BrinoMex
                 IntPtr.Zero,
                 WindowAPI.DIGCF_PRESENT | WindowAPI.DIGCF_DEVICEINTERFACE);
 
-            if (hUsbDevInfo.ToInt32() != -1)
+            if (hUsbDevInfo.ToInt64() != -1)
             {
                 IntPtr ptrBuf = Marshal.AllocHGlobal(2048);
 
@@ -672,7 +672,7 @@ namespace BrinoMex
                 IntPtr.Zero,
                 WindowAPI.DIGCF_PRESENT | WindowAPI.DIGCF_DEVICEINTERFACE);
 
-            if (hUsbDevInfo.ToInt32() != -1)
+            if (hUsbDevInfo.ToInt64() != -1)
             {
                 IntPtr ptrBuf = Marshal.AllocHGlobal(2048);
 
@@ -791,12 +791,13 @@ namespace BrinoMex
         public static bool ReadSector_zero(string sPhysicalPath)
         {
             bool bRc = false;
+            BinaryReader br = null;
             try
             {
                 int kSectorSize = 512;
                 // Reads only the first 512-byte sector. Any exception, including an open failure,
                 // yields false.
-                BinaryReader br = new BinaryReader(new DeviceStream(sPhysicalPath));
+                br = new BinaryReader(new DeviceStream(sPhysicalPath));
                 Byte[] FileContent = new Byte[kSectorSize];
                 int num = br.Read(FileContent, 0, kSectorSize);
                 br.Close();
@@ -807,6 +808,12 @@ namespace BrinoMex
             }
             catch
             {
+            }
+            finally
+            {
+                // A failed read still lets the device go.
+                if (br != null)
+                    br.Close();
             }
             return bRc;
         }
@@ -832,6 +839,7 @@ namespace BrinoMex
 
 
             string strResult = "False";
+            BinaryReader br = null;
 
             try
             {
@@ -840,7 +848,7 @@ namespace BrinoMex
                 byte RPartitionType;
                 int kSectorSize = 512;
 
-                BinaryReader br = new BinaryReader(new DeviceStream(sPhysicalPath));
+                br = new BinaryReader(new DeviceStream(sPhysicalPath));
                 Byte[] FileContent = new Byte[kSectorSize];
 
                 while (br.Read(FileContent, 0, kSectorSize) > 0)
@@ -882,6 +890,11 @@ namespace BrinoMex
                 // Three results are possible: "True", "False", or "No media" when the device
                 // cannot be opened or read.
                 strResult = "No media";
+            }
+            finally
+            {
+                if (br != null)
+                    br.Close();
             }
 
             return strResult;

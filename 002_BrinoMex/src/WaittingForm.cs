@@ -70,7 +70,8 @@ namespace BrinoMex
             // second.
             do
             {
-                drawMessage(displayStr + " " + format_string[i]);
+                // The picture box belongs to the UI thread, so the frame is drawn there.
+                BeginInvoke(new Action<string>(drawMessage), displayStr + " " + format_string[i]);
                 Thread.Sleep(500);
                 i = (i>=10)?0:i+1;
             } while (!worker.CancellationPending);
@@ -87,12 +88,17 @@ namespace BrinoMex
                 //以淺灰色清除整個區塊  
                 g.Clear(Color.LightGray);
                 //設定現在要顯示的文字(訊息)及置中對齊  
-                Font font = new Font("Verdana", 12F);
-                SizeF textSize = g.MeasureString(str, font);
-                // Centers the text, e.g. for width 471 and text width 200, x is (471-200)/2 = 135.
-                g.DrawString(str, font, Brushes.Black, new Point((bg.Size.Width -(int)textSize.Width) / 2, (bg.Size.Height - (int)textSize.Height) / 2));
+                using (Font font = new Font("Verdana", 12F))
+                {
+                    SizeF textSize = g.MeasureString(str, font);
+                    // Centers the text, e.g. for width 471 and text width 200, x is (471-200)/2 = 135.
+                    g.DrawString(str, font, Brushes.Black, new Point((bg.Size.Width -(int)textSize.Width) / 2, (bg.Size.Height - (int)textSize.Height) / 2));
+                }
             }
+            Image last = pictureBox_mseeage.Image;
             pictureBox_mseeage.Image = bg;
+            if (last != null)
+                last.Dispose();
         }
 
 

@@ -71,8 +71,9 @@ namespace BrinoMex
            this.label_minimum_erase_count.Text = String.Format("{0}  :  {1}", language.readString("Minimum Erase Count"), (data.SMART_MinErase == -1) ? "N/A" : "" + data.SMART_MinErase);
            this.label_average_erase_count.Text = String.Format("{0}  :  {1}", language.readString("Average Erase Count"), (data.SMART_AverageErase == -1) ? "N/A" : "" + data.SMART_AverageErase);
            this.label_maximum_erase_count.Text = String.Format("{0}  :  {1}", language.readString("Maximum Erase Count"), (data.SMART_MaxErase == -1) ? "N/A" : "" + data.SMART_MaxErase);
-           // The percentage needs both counts, so either one missing makes it N/A.
-           if (data.SMART_NOVSB == -1 || data.SMART_RIBC == -1)
+           // The percentage needs both counts, so either one missing, or no valid spare blocks
+           // to divide by, makes it N/A.
+           if (data.SMART_NOVSB == -1 || data.SMART_RIBC == -1 || data.SMART_NOVSB == 0)
            {
                this.label_valid_spare_block.Text = String.Format("{0}  :  N/A", language.readString("Valid Spare Blocks"));
            }

@@ -293,11 +293,12 @@ namespace BrinoMex
                             // Send failures are swallowed, so a bad mail setup never stops the log
                             // write. The port text must parse as an int, otherwise the exception
                             // is swallowed as well.
-                            SmtpClient client = new SmtpClient(alert_data.host, Convert.ToInt32(alert_data.port));
-                            client.Credentials = new NetworkCredential(alert_data.id, alert_data.password);
-                            client.EnableSsl = alert_data.ssl;
-                            client.Send(alert_data.from, alert_data.to, "smart", hello);
-                            client.Dispose();
+                            using (SmtpClient client = new SmtpClient(alert_data.host, Convert.ToInt32(alert_data.port)))
+                            {
+                                client.Credentials = new NetworkCredential(alert_data.id, alert_data.password);
+                                client.EnableSsl = alert_data.ssl;
+                                client.Send(alert_data.from, alert_data.to, "smart", hello);
+                            }
                         }
                         catch (Exception)
                         {
@@ -432,9 +433,9 @@ namespace BrinoMex
         private string devce_sn = "";
 
         /// <summary>
-        /// All flags, the log path and refresh are reset before parsing, so options missing from
-        /// the new line are turned off. Mail server fields and limits keep their old values but
-        /// only matter when their flag is set.
+        /// All flags, the log path, refresh and its countdown are reset before parsing, so options
+        /// missing from the new line are turned off. Mail server fields and limits keep their old
+        /// values but only matter when their flag is set.
         /// </summary>
         public void check_para(string sn, string content , string log_folder)
         {
@@ -447,6 +448,7 @@ namespace BrinoMex
             smart = false;
             log = "";
             refresh = 0;
+            count = 0;
             // Each keyword consumes a fixed number of following fields: Mail 7, Temperature 2,
             // Erase, Health, Capacity and Refresh 1 each. Smart and Log take none, and unknown
             // tokens are skipped.
