@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace BrinoMex.Tests
@@ -101,6 +103,41 @@ namespace BrinoMex.Tests
             reloaded.alert_scan(Path.Combine(folder, "alert.txt"));
             Assert.Equal("", reloaded.alert_compare(data));
             Directory.Delete(folder, true);
+        }
+
+        // As a user saves on the ALERT NOTIFY page: an empty temperature box gets the range
+        // message and saves nothing; filled in, the settings are saved.
+        [Fact]
+        public void page_saves_the_ticked_settings()
+        {
+            string file = Path.GetTempFileName();
+            AlertNotifyForm page = new AlertNotifyForm();
+            page.language = new Language(0);
+            page.alert_info = new AlertInfo();
+            page.alert_info.log_folder = Path.GetTempPath();
+            page.alert_info.alert_scan(file);
+            page.update_call = (add, sn) => { };
+            DeviceData data = new DeviceData();
+            data.SN = "SN3";
+            data.SMART_Temperature = 40;
+            data.smart = new List<string>();
+            page.update_info(data);
+            page.Show();
+            Func<string, Control> control = name => (Control)typeof(AlertNotifyForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+            ((CheckBox)control("checkBox_temperature")).Checked = true;
+
+            using (Dialogs.answer(page, null))
+            {
+                control("textBox_above").Text = "";
+                ((Button)control("button_save")).PerformClick();
+                Assert.Equal("", page.alert_info.alert_compare(data));
+
+                control("textBox_above").Text = "70";
+                ((Button)control("button_save")).PerformClick();
+                Assert.Equal("Temperature,70,20,Refresh,5", page.alert_info.alert_compare(data));
+            }
+            page.Dispose();
+            File.Delete(file);
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -37,6 +39,32 @@ namespace BrinoMex.Tests
 
             Assert.Equal(((decimal)percent / 100).ToString("P"), shown(page, "label_percent"));
             Assert.Equal(language.readString(state), shown(page, "label_state"));
+        }
+
+        // RD mode's report, saved through its dialog. 16 MB at 3000 cycles is 46 GB, with WAF 2
+        // rated for 23 GB, 0.02 TB, of which 15 GB written is 65.22 %. Rated writes under 1 GB
+        // give no TB and no percentage.
+        [Theory]
+        [InlineData(16UL * 1048576, "TBW : 0.02 TB", 15.0 / 23)]
+        [InlineData(256UL * 1024, "TBW : 0.00 TB", -1)]
+        public void smart_report_gives_rated_writes_in_tb(ulong capacity, string tbw, double used)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "report_" + Guid.NewGuid().ToString("N") + ".txt");
+            SmartForm page = new SmartForm();
+            page.rd_mode = true;
+            DeviceData data = new DeviceData();
+            data.TotalNumberOfBytes = capacity;
+            data.WAF = 2;
+            data.SMART_TWB = 15360;
+            page.update_info(data, new Language(0));
+            page.Show();
+            using (Dialogs.answer(page, file))
+                ((Button)typeof(SmartForm).GetField("button_report", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page)).PerformClick();
+            page.Close();
+
+            string percentage = (used == -1) ? "N/A" : ((decimal)used).ToString("P");
+            Assert.Contains(tbw + Environment.NewLine + "Percentage : " + percentage, File.ReadAllText(file));
+            File.Delete(file);
         }
 
         [Fact]

@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 // Forms and the simulated drives are shared, so the test classes run one at a time.
@@ -8,6 +11,37 @@ using Xunit;
 
 namespace BrinoMex.Tests
 {
+    /// <summary>
+    /// Answers the modal dialogs that a click on a page opens, as a user does: a file dialog
+    /// gets the file name and Save, a message is closed.
+    /// </summary>
+    internal static class Dialogs
+    {
+        public static Timer answer(Form page, string file)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in new ArrayList(Application.OpenForms))
+                {
+                    if (dialog == page)
+                        continue;
+                    Button save = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save");
+                    if (save == null)
+                    {
+                        dialog.Close();
+                        continue;
+                    }
+                    dialog.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = file;
+                    save.PerformClick();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+    }
+
     public class MainWindowTests
     {
         static List<string> L(params string[] items)

@@ -62,16 +62,15 @@ namespace BrinoMex
             // Average Erase
             label_average_erase_count.Text = string.Format("{0}  :  {1}", language.readString("Average Erase Count"), data.SMART_AverageErase);
             // Remaining Block
-            if (data.SMART_NOVSB == -1 || data.SMART_RIBC == -1)
+            if (data.SMART_NOVSB == -1 || data.SMART_RIBC == -1 || data.SMART_NOVSB + data.SMART_RIBC == 0)
             {
                 // -1 in either count means the value is unavailable, and the ratio needs both
-                // counts.
+                // counts; with no blocks at all there is no ratio either.
                 label_good_block_rate.Text = string.Format("{0}  :  N/A", language.readString("Good Block Ratio"));
             }
             else
             {
-                // NOVSB 95 and RIBC 5 give 95/100 = 0.95, shown as "95.00 %". If both are 0,
-                // decimal division by zero throws.
+                // NOVSB 95 and RIBC 5 give 95/100 = 0.95, shown as "95.00 %".
                 tmp = (decimal)data.SMART_NOVSB / ((decimal)data.SMART_NOVSB + (decimal)data.SMART_RIBC);
                 tmp = tmp * 100;
                 label_good_block_rate.Text = string.Format("{0}  :  {1}", language.readString("Good Block Ratio"), (tmp / 100).ToString("P"));
@@ -125,7 +124,7 @@ namespace BrinoMex
             // Average Erase
             label_average_erase_count.Text = string.Format("{0}  :  {1}", language.readString("PE Cycles in Spec. Per Block"), data.PE_Cycle);
             // Remaining Block
-            if (data.SMART_NOVSB == -1 || data.SMART_RIBC == -1)
+            if (data.SMART_NOVSB == -1 || data.SMART_RIBC == -1 || data.SMART_NOVSB + data.SMART_RIBC == 0)
             {
                 label_good_block_rate.Text = string.Format("{0}  :  N/A", language.readString("Good Block Ratio"));
             }

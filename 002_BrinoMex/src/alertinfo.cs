@@ -353,7 +353,9 @@ namespace BrinoMex
                     // estimated from total bytes written against rated endurance: capacity
                     // times PE_Cycle, in GiB, divided by WAF. The used percentage is capped at
                     // 100 and then inverted, so heavy writing gives 0, never a negative value.
-                    remain = (decimal)(data.SMART_TWB / 1024) / ((decimal)((ulong)((long)data.TotalNumberOfBytes * data.PE_Cycle) / 1024 / 1024 / 1024) / data.WAF) * 100;
+                    // Under 1 GiB of rated writes truncates to none, which counts as used up.
+                    decimal rated = (decimal)((ulong)((long)data.TotalNumberOfBytes * data.PE_Cycle) / 1024 / 1024 / 1024) / data.WAF;
+                    remain = (rated == 0) ? 100 : (decimal)(data.SMART_TWB / 1024) / rated * 100;
                     if (remain > 100)
                     {
                         remain = 100;

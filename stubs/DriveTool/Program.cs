@@ -165,10 +165,6 @@ namespace DriveTool
 
         static void write(string file, byte[] data)
         {
-            // Mono's Process.Start on Linux splits the caller's argument string by shell rules,
-            // which drop single backslashes: ".\Plugin\9.bin" arrives as ".Plugin9.bin".
-            if (file.StartsWith(".Plugin"))
-                file = ".\\Plugin\\" + file.Substring(7);
             file = file.Replace('\\', Path.DirectorySeparatorChar);
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
             File.WriteAllBytes(file, data);
