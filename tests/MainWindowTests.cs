@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -85,6 +87,37 @@ namespace BrinoMex.Tests
 
                 // The same drive coming back is a new selection again.
                 Assert.Equal(1, devices.updateNames(L("M1"), L("D1"), L("S1")));
+            }
+        }
+
+        // The scan's waiting form: its worker hands each frame of dots to the UI thread, so
+        // they keep coming where a control may only be touched from its own thread.
+        [Fact]
+        public void WaitingForm_DrawsItsDotsOnTheUiThread()
+        {
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                using (WaittingForm form = new WaittingForm())
+                {
+                    form.displayStr = "Scanning";
+                    form.Show();
+                    PictureBox box = (PictureBox)typeof(WaittingForm).GetField("pictureBox_mseeage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    List<Image> frames = new List<Image>();
+                    Stopwatch watch = Stopwatch.StartNew();
+                    while (watch.ElapsedMilliseconds < 1800)
+                    {
+                        Application.DoEvents();
+                        if (box.Image != null && !frames.Contains(box.Image))
+                            frames.Add(box.Image);
+                        System.Threading.Thread.Sleep(20);
+                    }
+                    Assert.True(frames.Count >= 3, frames.Count + " frames");
+                }
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
             }
         }
 
