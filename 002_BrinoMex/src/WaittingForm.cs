@@ -88,12 +88,11 @@ namespace BrinoMex
                 //以淺灰色清除整個區塊  
                 g.Clear(Color.LightGray);
                 //設定現在要顯示的文字(訊息)及置中對齊  
-                using (Font font = new Font("Verdana", 12F))
-                {
-                    SizeF textSize = g.MeasureString(str, font);
-                    // Centers the text, e.g. for width 471 and text width 200, x is (471-200)/2 = 135.
-                    g.DrawString(str, font, Brushes.Black, new Point((bg.Size.Width -(int)textSize.Width) / 2, (bg.Size.Height - (int)textSize.Height) / 2));
-                }
+                Font font = new Font("Verdana", 12F);
+                SizeF textSize = g.MeasureString(str, font);
+                // Centers the text, e.g. for width 471 and text width 200, x is (471-200)/2 = 135.
+                g.DrawString(str, font, Brushes.Black, new Point((bg.Size.Width -(int)textSize.Width) / 2, (bg.Size.Height - (int)textSize.Height) / 2));
+                font.Dispose();
             }
             Image last = pictureBox_mseeage.Image;
             pictureBox_mseeage.Image = bg;
