@@ -19,7 +19,7 @@ namespace BrinoMex.Tests
             Directory.CreateDirectory(Path.Combine(folder, "Info"));
             Directory.CreateDirectory(Path.Combine(folder, "Plugin", "IT1232"));
             copy(Path.Combine(repo, "stubs", "machine.txt"), Path.Combine(folder, "machine.txt"));
-            copy(Path.Combine(repo, "002_BrinoMex", "Info", "model.txt"), Path.Combine(folder, "Info", "model.txt"));
+            copy(Path.Combine(repo, "BrinoMex", "Info", "model.txt"), Path.Combine(folder, "Info", "model.txt"));
             copy(Path.Combine(bin, "DriveCheck.exe"), Path.Combine(folder, "DriveCheck.exe"));
             string tool = Path.Combine(repo, "stubs", "DriveTool", "bin", config, "net48", "DriveTool.exe");
             foreach (string name in new string[] { "SCSICmd", "ATATest", "PCIECMD", "EmbestorSD", "IT1232/EmbestorIT1232", "Phison_Smart", "hyLifeTimeInfo" })
