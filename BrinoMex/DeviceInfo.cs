@@ -43,22 +43,22 @@ namespace BrinoMex
         /// </summary>
         private void DeviceInfo_Shown(object sender, EventArgs e)
         {
-            Font font17 = new Font("Arial", 14f, FontStyle.Regular, GraphicsUnit.Pixel);
+            Font font14 = new Font("Arial", 14f, FontStyle.Regular, GraphicsUnit.Pixel);
             Font font18 = new Font("Arial", 18f, FontStyle.Bold, GraphicsUnit.Pixel);
-            label_model.Font = font17;
-            label_SN.Font = font17;
-            label_FW.Font = font17;
+            label_model.Font = font14;
+            label_SN.Font = font14;
+            label_FW.Font = font14;
             label_usage.Font = font18;
-            label_available.Font = font17;
-            label_used.Font = font17;
-            label_total.Font = font17;
-            label_writen.Font = font17;
-            label_temperature.Font = font17;
-            label_zero.Font = font17;
-            label_mid.Font = font17;
-            label_max.Font = font17;
-            label_twb.Font = font17;
-            label_temp.Font = font17;
+            label_available.Font = font14;
+            label_used.Font = font14;
+            label_total.Font = font14;
+            label_writen.Font = font14;
+            label_temperature.Font = font14;
+            label_zero.Font = font14;
+            label_mid.Font = font14;
+            label_max.Font = font14;
+            label_twb.Font = font14;
+            label_temp.Font = font14;
         }
 
         /// <summary>

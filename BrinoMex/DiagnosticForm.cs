@@ -52,17 +52,17 @@ namespace BrinoMex
 
         private void DiagnosticForm_Shown(object sender, EventArgs e)
         {
-            Font font17 = new Font("Arial", 14f, FontStyle.Regular, GraphicsUnit.Pixel);
+            Font font14 = new Font("Arial", 14f, FontStyle.Regular, GraphicsUnit.Pixel);
             Font font18 = new Font("Arial", 18f, FontStyle.Bold, GraphicsUnit.Pixel);
             label_title.Font = font18;
             label_scan.Font = font18;
-            radioButton_quick.Font = font17;
-            radioButton_full.Font = font17;
-            button_start.Font = font17;
-            label_state.Font = font17;
-            label_notice.Font = font17;
-            label_time.Font = font17;
-            label_result.Font = font17;
+            radioButton_quick.Font = font14;
+            radioButton_full.Font = font14;
+            button_start.Font = font14;
+            label_state.Font = font14;
+            label_notice.Font = font14;
+            label_time.Font = font14;
+            label_result.Font = font14;
         }
 
         /// <summary>

@@ -63,15 +63,15 @@ namespace BrinoMex
 
         private void SPeedForm_Shown(object sender, EventArgs e)
         {
-            Font font17 = new Font("Arial", 14f, FontStyle.Regular, GraphicsUnit.Pixel);
+            Font font14 = new Font("Arial", 14f, FontStyle.Regular, GraphicsUnit.Pixel);
             Font font18 = new Font("Arial", 18f, FontStyle.Bold, GraphicsUnit.Pixel);
             label_title.Font = font18;
-            button_start.Font = font17;
-            label_state.Font = font17;
+            button_start.Font = font14;
+            label_state.Font = font14;
             for (int i = 0; i < label_names.Length; i++)
             {
-                label_names[i].Font = font17;
-                label_values[i].Font = font17;
+                label_names[i].Font = font14;
+                label_values[i].Font = font14;
             }
         }
 

@@ -37,16 +37,16 @@ namespace BrinoMex
 			dataGridView1.Rows.Clear();
 			if (data.smart != null)
 			{
-				System.Collections.Generic.List<string> s_list = new System.Collections.Generic.List<string>();
+				System.Collections.Generic.List<string> seen_ids = new System.Collections.Generic.List<string>();
 
 				for (int i = 0; i < data.smart.Count; i++)
 				{
 					string[] smart_value = data.smart[i].Split(',');
 
 					string head = smart_value[0];
-					for (int j = 0; j < s_list.Count; j++)
+					for (int j = 0; j < seen_ids.Count; j++)
 					{
-						if (smart_value[0] == s_list[j])
+						if (smart_value[0] == seen_ids[j])
 						{
 							head += '*';
 							break;
@@ -54,7 +54,7 @@ namespace BrinoMex
 					}
 						
 					dataGridView1.Rows.Add(new object[] { smart_value[0], smart_value[3], data.smart_info[head] });
-					s_list.Add(smart_value[0]);
+					seen_ids.Add(smart_value[0]);
 				}
 			}
 			

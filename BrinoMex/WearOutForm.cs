@@ -81,8 +81,8 @@ namespace BrinoMex
            {
                // Integer math truncates, e.g. NOVSB 200 and RIBC 3 give 197*100/200 = 98, not
                // 98.5.
-               int valid_interger = (data.SMART_NOVSB - data.SMART_RIBC) * 100 / data.SMART_NOVSB;
-               this.label_valid_spare_block.Text = String.Format("{0}  :  {1}%", language.readString("Valid Spare Blocks"), valid_interger);
+               int valid_percent = (data.SMART_NOVSB - data.SMART_RIBC) * 100 / data.SMART_NOVSB;
+               this.label_valid_spare_block.Text = String.Format("{0}  :  {1}%", language.readString("Valid Spare Blocks"), valid_percent);
            }
            this.label_number_valid_block.Text = String.Format("{0}  :  {1}", language.readString("Number of Valid Spare Blocks"), (data.SMART_NOVSB == -1) ? "N/A" : "" + data.SMART_NOVSB);
            this.label_number_bad_block.Text = String.Format("{0}  :  {1}", language.readString("Number of New Bad Blocks"), (data.SMART_RIBC == -1) ? "N/A" : "" + data.SMART_RIBC);
