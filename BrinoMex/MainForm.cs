@@ -45,7 +45,7 @@ namespace BrinoMex
         bool swap_function = false;
         bool rd_mode = false;
         bool mouse_down = false;
-        bool alter_mode = false;
+        bool alert_mode = false;
 
         int pos_x;
         int pos_y;
@@ -115,8 +115,8 @@ namespace BrinoMex
         {
             // Alert mode depends only on a file named "Mail", without extension, in the startup
             // folder.
-            alter_mode = File.Exists(Path.Combine(Application.StartupPath, "Mail"));
-            pictureBox_alert.Visible = alter_mode;
+            alert_mode = File.Exists(Path.Combine(Application.StartupPath, "Mail"));
+            pictureBox_alert.Visible = alert_mode;
 
             //background
             this.BackColor = System.Drawing.Color.Lime;
@@ -292,7 +292,7 @@ namespace BrinoMex
                     else if (funs_name[funs_type, active_index_temp] == "PERFORMANCE TEST")
                         enable = speed;
                     else if (funs_name[funs_type, active_index_temp] == "ALERT NOTIFY")
-                        if (alter_mode)
+                        if (alert_mode)
                             enable = alert;
                         else
                             enable =false;
@@ -334,20 +334,20 @@ namespace BrinoMex
 
         private void createFunction(String text, Bitmap bmp, int index)
         {
-            PictureBoxClass temp = funs[index];
+            PictureBoxClass button = funs[index];
 
-            temp.index = index;
-            temp.text = text;
-            temp.InitialImage = bmp;
-            temp.Image = bmp;
+            button.index = index;
+            button.text = text;
+            button.InitialImage = bmp;
+            button.Image = bmp;
             // Buttons are stacked 58 px apart from y = 182, so button 6 sits at y = 530.
-            temp.Location = new System.Drawing.Point(32, 182+index*58);
-            temp.Size = bmp.Size;
-            temp.type = 1;
-            temp.isEnable = true;
-            temp.font = new Font("Arial", 16, FontStyle.Bold, GraphicsUnit.Pixel);
-            temp.Click += funs_Click;
-            Controls.Add(temp);
+            button.Location = new System.Drawing.Point(32, 182+index*58);
+            button.Size = bmp.Size;
+            button.type = 1;
+            button.isEnable = true;
+            button.font = new Font("Arial", 16, FontStyle.Bold, GraphicsUnit.Pixel);
+            button.Click += funs_Click;
+            Controls.Add(button);
         }
 
         /// <summary>
@@ -604,8 +604,7 @@ namespace BrinoMex
             for (int i = 0; i < funs.Count; i++)
             {
                 // Enables or disables every function button without saving the earlier state.
-                PictureBox temp = funs[i];
-                temp.Enabled = state;
+                funs[i].Enabled = state;
             }
         }
 
@@ -653,9 +652,9 @@ namespace BrinoMex
             {
                 // In rd mode the data form is shown modally, and the application closes when it is
                 // dismissed.
-                DataForm about = new DataForm();
-                about.model_info = modelinfo;
-                about.ShowDialog();
+                DataForm model_editor = new DataForm();
+                model_editor.model_info = modelinfo;
+                model_editor.ShowDialog();
                 this.Close();
             }
             else
@@ -764,14 +763,14 @@ namespace BrinoMex
                                 deviceSize = decimal.Parse(mo["TotalSectors"].ToString()) * (decimal)512;
 
                             deviceName += iIndex;
-                            ManagementObjectCollection tt1 = mo.GetRelated("Win32_DiskPartition");
-                            foreach (ManagementObject tt22 in tt1)
+                            ManagementObjectCollection disk_partitions = mo.GetRelated("Win32_DiskPartition");
+                            foreach (ManagementObject partition in disk_partitions)
                             {
-                                ManagementObjectCollection tt2 = tt22.GetRelated("Win32_LogicalDisk");
-                                foreach (ManagementBaseObject tt3 in tt2)
+                                ManagementObjectCollection logical_disks = partition.GetRelated("Win32_LogicalDisk");
+                                foreach (ManagementBaseObject logical_disk in logical_disks)
                                 {
                                     deviceName += " ";
-                                    deviceName += tt3["Name"].ToString();
+                                    deviceName += logical_disk["Name"].ToString();
                                 }
                             }
                             data.name = deviceName;
@@ -822,14 +821,14 @@ namespace BrinoMex
                         // token, so a drive with no logical disk has no letter to pass.
                         deviceName += iIndex;
 
-                        ManagementObjectCollection tt1 = mo.GetRelated("Win32_DiskPartition");
-                        foreach (ManagementObject tt22 in tt1)
+                        ManagementObjectCollection disk_partitions = mo.GetRelated("Win32_DiskPartition");
+                        foreach (ManagementObject partition in disk_partitions)
                         {
-                            ManagementObjectCollection tt2 = tt22.GetRelated("Win32_LogicalDisk");
-                            foreach (ManagementBaseObject tt3 in tt2)
+                            ManagementObjectCollection logical_disks = partition.GetRelated("Win32_LogicalDisk");
+                            foreach (ManagementBaseObject logical_disk in logical_disks)
                             {
                                 deviceName += " ";
-                                deviceName += tt3["Name"].ToString();
+                                deviceName += logical_disk["Name"].ToString();
                             }
                         }
 
@@ -848,7 +847,7 @@ namespace BrinoMex
                         DeviceData data = new DeviceData();
                         data.type = -1;
                         data.check = true;
-                        data.dTotalBytes = (decimal)deviceSize;
+                        data.dTotalBytes = deviceSize;
                         data.iIndex = iIndex;
                         data.iPartition = Int32.Parse(mo["Partitions"].ToString());
                         data.root = Application.StartupPath + "\\Plugin";
@@ -925,8 +924,8 @@ namespace BrinoMex
                             // USB list equals 152D.
                             if (vid_pid != "")
                             {
-                                string[] devices = vid_pid.Split(new Char[] { ',' });
-                                if (devices[0] == "152D")
+                                string[] vid_and_pid = vid_pid.Split(new Char[] { ',' });
+                                if (vid_and_pid[0] == "152D")
                                     if (DoJM_SCSICommand(iIndex))
                                         data.type = 7;
                             }
@@ -952,7 +951,7 @@ namespace BrinoMex
                 clear_device_data();            
                 if (device_data.Count > 0)
                 {
-                    Action A = null;
+                    Action refresh_view = null;
                     // Walks backwards because RemoveAt(i) inside the loop would otherwise skip the
                     // next entry. data_info is built before the removal, so info.txt also lists
                     // drives whose model is not found. It lists them in reverse order.
@@ -1012,9 +1011,9 @@ namespace BrinoMex
 
                     if (status < 2)
                     {
-                        if (A == null)
+                        if (refresh_view == null)
                         {
-                            A = delegate ()
+                            refresh_view = delegate ()
                             {
                                 pictureBox_display.Controls.Clear();
                                 for (int i = 0; i < funs.Count; i++)
@@ -1029,7 +1028,7 @@ namespace BrinoMex
                         // This method runs on the background scan thread, so every UI change goes
                         // through Invoke. Invoke blocks this thread until the delegate finishes on
                         // the UI thread.
-                        this.Invoke(A);
+                        this.Invoke(refresh_view);
                     }
                 }
             }
@@ -1038,21 +1037,21 @@ namespace BrinoMex
             if (device_data.Count == 0)
             {
                 data_active = null;
-                Action A = delegate ()
+                Action show_initial_screen = delegate ()
                 {
                     initial_screen();
                 };
-                this.Invoke(A);
+                this.Invoke(show_initial_screen);
                 
-                Action A1 = delegate ()
+                Action hide_alert_scroll = delegate ()
                 {
                     vScrollBar_alert.Visible = false;
                 };
-                this.Invoke(A1);
+                this.Invoke(hide_alert_scroll);
             }
             else
             {
-                Action A3 = delegate ()
+                Action update_alerts = delegate ()
                 {
                     // enable_list is rebuilt from scratch on each scan with the SN of each drive
                     // whose alert_compare result is non-empty. Pending active_list entries are
@@ -1077,7 +1076,7 @@ namespace BrinoMex
                     }
                         
                 };
-                this.Invoke(A3);
+                this.Invoke(update_alerts);
             }
 
             // This runs at the end of every scan, even one that finds no drives. It closes the
@@ -1112,8 +1111,8 @@ namespace BrinoMex
         /// </summary>
         private void initial_screen()
         {
-            List<string> temp = new List<string>();
-            devices.updateNames(temp, temp, temp);
+            List<string> empty = new List<string>();
+            devices.updateNames(empty, empty, empty);
             pictureBox_display.Controls.Clear();
             for (int i = 0; i < funs.Count; i++)
             {
@@ -1254,13 +1253,13 @@ namespace BrinoMex
         }
 
         /// <summary>
-        /// strTmp is a deviceName such as "3 E:". names[0] names the saved output file and names[1]
+        /// device_name is the scan's deviceName, such as "3 E:". names[0] names the saved output file and names[1]
         /// is passed to the tool. Success saves the output as "&lt;index&gt;.txt", or
         /// "&lt;index&gt;-i.txt" from the second tool, which needs "MP" in its output.
         /// </summary>
-        private bool IsEmbestorSD(String strTmp)
+        private bool IsEmbestorSD(String device_name)
         {
-            string[] names = strTmp.Split(new Char[] { ' ' });
+            string[] names = device_name.Split(new Char[] { ' ' });
             bool status = false;
             string folder = Application.StartupPath + "\\Plugin";
 
@@ -1320,8 +1319,8 @@ namespace BrinoMex
 
         private bool DoDriveCheck(int iIndex)
         {
-            string binFolder = string.Format("{0}\\Plugin\\{1}_smart.bin", Application.StartupPath, iIndex);
-            string tmpFolder = string.Format("{0}\\Plugin\\{1}.bin", Application.StartupPath, iIndex);
+            string smart_file = string.Format("{0}\\Plugin\\{1}_smart.bin", Application.StartupPath, iIndex);
+            string id_file = string.Format("{0}\\Plugin\\{1}.bin", Application.StartupPath, iIndex);
 
             Process process = new Process();
             process.StartInfo.FileName = Application.StartupPath + "\\DriveCheck.exe";
@@ -1337,7 +1336,7 @@ namespace BrinoMex
             for (int i = 10; i > 0; --i)
             {
                 Thread.Sleep(500);
-                if (File.Exists(binFolder) && File.Exists(tmpFolder))
+                if (File.Exists(smart_file) && File.Exists(id_file))
                 {
                     status = true;
                     break;
@@ -1551,7 +1550,7 @@ namespace BrinoMex
         /// </summary>
         private void timer2_Tick(object sender, EventArgs e)
         {
-            if (scan_enable && !scan_stop && alter_mode && alert_info.scan_check())
+            if (scan_enable && !scan_stop && alert_mode && alert_info.scan_check())
             {
                 iTimeCount = scanTime - 1;
                 timer1.Start();
@@ -1577,16 +1576,16 @@ namespace BrinoMex
 
         private void pictureBox_alert_MouseEnter(object sender, EventArgs e)
         {
-            string temp = scan_enable ? language.readString("Alert enable") : language.readString("Alert disable");
+            string tip_text = scan_enable ? language.readString("Alert enable") : language.readString("Alert disable");
             if (scan_enable)
                 for (int i = 0; i < enable_list.Count; i++)
                 {
-                    temp += Environment.NewLine + enable_list[i];
+                    tip_text += Environment.NewLine + enable_list[i];
                 }
 
             // The tooltip shows for 4 s and lists the SNs in enable_list only while alerts are
             // enabled.
-            tooltip.Show(temp, pictureBox_alert, 4000);
+            tooltip.Show(tip_text, pictureBox_alert, 4000);
         }
 
         private void pictureBox_refresh_MouseEnter(object sender, EventArgs e)
