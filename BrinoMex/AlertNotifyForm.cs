@@ -78,7 +78,7 @@ namespace BrinoMex
                 // "name,field3=value" line per SMART row; it is the body of the test mail.
                 smart_string = label_model.Text + Environment.NewLine + label_SN.Text + Environment.NewLine;
 
-                List<string> smart = new List<string>();
+                List<string> seen_ids = new List<string>();
 
                 for (int i = 0; i < data.smart.Count; i++)
                 {
@@ -86,12 +86,12 @@ namespace BrinoMex
 
                     // Each SMART row is split on commas; field 0 is the attribute name and field 3
                     // goes into the mail text, so every row must hold at least four fields.
-                    string value = sm[0];
-                    for (int j = 0; j < smart.Count; j++)
+                    string key = sm[0];
+                    for (int j = 0; j < seen_ids.Count; j++)
                     {
-                        if (sm[0] == smart[j])
+                        if (sm[0] == seen_ids[j])
                         {
-                            value += "*";
+                            key += "*";
                             break;
                         }//if
                     }//for j
@@ -99,8 +99,8 @@ namespace BrinoMex
                     // appeared earlier in data.smart, so a second row with a repeated name reads a
                     // separate entry of smart_info. Only one "*" is ever appended, however many
                     // times a name repeats.
-                    smart_string += String.Format("{0},{1}={2}", sm[0], sm[3], data.smart_info[value]) + Environment.NewLine;
-                    smart.Add(sm[0]);
+                    smart_string += String.Format("{0},{1}={2}", sm[0], sm[3], data.smart_info[key]) + Environment.NewLine;
+                    seen_ids.Add(sm[0]);
                 }//for
 
                 // Defaults are restored before the stored settings are applied, so any group
@@ -113,10 +113,10 @@ namespace BrinoMex
                 // branch below reads a fixed number of following fields and advances i past them,
                 // so an added field on the save side must be matched here or every later tag is
                 // read at the wrong offset.
-                string alert_process = alert_info.alert_compare(data);
-                if (alert_process != "")
+                string alert_setting = alert_info.alert_compare(data);
+                if (alert_setting != "")
                 {
-                    string[] parameter = alert_process.Split(',');
+                    string[] parameter = alert_setting.Split(',');
 
                     for (int i = 0; i < parameter.Length; i++)
                     {
@@ -175,7 +175,7 @@ namespace BrinoMex
                             i++;
                         }//if refresh
                     }//for i
-                }//if alert_process != ""
+                }//if alert_setting != ""
             }//if smart != null
         }//update_info
 

@@ -186,11 +186,11 @@ namespace BrinoMex
             alert_data alert_data = alert_content[data.SN];
 
             string check_warning = language.readString("Time") + " : " + DateTime.Now.ToString("yyyy-MM-dd HH:mm") +Environment.NewLine;
-            // Two reports are built in parallel: hello for mail, which adds model and serial, and
+            // Two reports are built in parallel: mail_text for mail, which adds model and serial, and
             // check_warning for the log.
-            string hello = check_warning;
-            hello += language.readString("Model") + " : " + data.model + Environment.NewLine;
-            hello += language.readString("Serial Number") + " : " + data.SN + Environment.NewLine;
+            string mail_text = check_warning;
+            mail_text += language.readString("Model") + " : " + data.model + Environment.NewLine;
+            mail_text += language.readString("Serial Number") + " : " + data.SN + Environment.NewLine;
             if (alert_data.temperature)
             {
                 // -1 marks a missing temperature reading. Above is tested first, so a reading can
@@ -198,13 +198,13 @@ namespace BrinoMex
                 if (data.SMART_Temperature != -1 && data.SMART_Temperature > alert_data.temp_above)
                 {
                     check_warning += string.Format("{0} {1} ℃.", language.readString("temp above"), data.SMART_Temperature) + Environment.NewLine;
-                    hello += string.Format("{0} {1} ℃.", language.readString("temp above"), data.SMART_Temperature) + Environment.NewLine;
+                    mail_text += string.Format("{0} {1} ℃.", language.readString("temp above"), data.SMART_Temperature) + Environment.NewLine;
                     event_check = true;
                 }
                 else if (data.SMART_Temperature != -1 && data.SMART_Temperature < alert_data.temp_below)
                 {
                     check_warning += string.Format("{0} {1} ℃.", language.readString("temp below"), data.SMART_Temperature) + Environment.NewLine;
-                    hello += string.Format("{0} {1} ℃.", language.readString("temp below"), data.SMART_Temperature) + Environment.NewLine;
+                    mail_text += string.Format("{0} {1} ℃.", language.readString("temp below"), data.SMART_Temperature) + Environment.NewLine;
                     event_check = true;
                 }
             }
@@ -213,7 +213,7 @@ namespace BrinoMex
                 if (data.SMART_AverageErase != -1 && data.SMART_AverageErase > alert_data.erase_count)
                 {
                     check_warning += string.Format("{0} {1}", language.readString("erase warring"), data.SMART_AverageErase) + Environment.NewLine;
-                    hello += string.Format("{0} {1}", language.readString("erase warring"), data.SMART_AverageErase) + Environment.NewLine;
+                    mail_text += string.Format("{0} {1}", language.readString("erase warring"), data.SMART_AverageErase) + Environment.NewLine;
                     event_check = true;
                 }
             }
@@ -226,13 +226,13 @@ namespace BrinoMex
                 if (remain!=-1 && (int)remain < alert_data.health_count)
                 {
                     check_warning += string.Format("{0} {1} %", language.readString("health warring"), (int)remain) + Environment.NewLine;
-                    hello += string.Format("{0} {1} %", language.readString("health warring"), (int)remain) + Environment.NewLine;
+                    mail_text += string.Format("{0} {1} %", language.readString("health warring"), (int)remain) + Environment.NewLine;
                     event_check = true;
                 }
             }
             if (alert_data.capacity && data.iPartition > 0)
             {
-                Boolean ok = false;
+                Boolean low_space = false;
                 string cap = ulong_2_string(data.FreeBytesAvailable, true);
                 string[] cap_vars = cap.Split(' ');
                 // Only a "GB" result is compared with capacity_count. Free space under one GiB is
@@ -241,41 +241,41 @@ namespace BrinoMex
                 {
                     if (Convert.ToDecimal(cap_vars[0]) < alert_data.capacity_count)
                     {
-                        ok = true;
+                        low_space = true;
                     }
                 }
                 else
-                    ok = true;
+                    low_space = true;
                 
-                if (ok)
+                if (low_space)
                 {
                     check_warning += string.Format("{0} {1}", language.readString("capacity warring"), cap) + Environment.NewLine;
-                    hello += string.Format("{0} {1}", language.readString("capacity warring"), cap) + Environment.NewLine;
+                    mail_text += string.Format("{0} {1}", language.readString("capacity warring"), cap) + Environment.NewLine;
                     event_check = true;
                 }
             }
             if (alert_data.smart)
             {
-                List<string> all = new List<string>();
+                List<string> seen_ids = new List<string>();
                 for (int i = 0; i < data.smart.Count; i++)
                 {
                     string[] vars = data.smart[i].Split(',');
-                    string vv = vars[0];
+                    string key = vars[0];
                     // A repeated attribute id is looked up in smart_info under the id with "*"
                     // appended, so the second occurrence reads a separate entry. Only one "*" is
                     // ever added.
-                    for (int j = 0; j < all.Count; j++)
+                    for (int j = 0; j < seen_ids.Count; j++)
                     {
-                        if (vars[0] == all[j])
+                        if (vars[0] == seen_ids[j])
                         {
-                            vv +="*";
+                            key +="*";
                             break;
                         }
                     }
                     
-                    hello += string.Format("{0},{1}={2}", vars[0], vars[3], data.smart_info[vv]) + Environment.NewLine;
-                    check_warning += string.Format("{0},{1}={2}", vars[0], vars[3], data.smart_info[vv]) + Environment.NewLine;
-                    all.Add(vars[0]);
+                    mail_text += string.Format("{0},{1}={2}", vars[0], vars[3], data.smart_info[key]) + Environment.NewLine;
+                    check_warning += string.Format("{0},{1}={2}", vars[0], vars[3], data.smart_info[key]) + Environment.NewLine;
+                    seen_ids.Add(vars[0]);
                 }
                 // Enabling the SMART dump marks every check as an event, so a report is sent or
                 // logged on each scheduled check even when no limit is crossed.
@@ -297,7 +297,7 @@ namespace BrinoMex
                             {
                                 client.Credentials = new NetworkCredential(alert_data.id, alert_data.password);
                                 client.EnableSsl = alert_data.ssl;
-                                client.Send(alert_data.from, alert_data.to, "smart", hello);
+                                client.Send(alert_data.from, alert_data.to, "smart", mail_text);
                             }
                         }
                         catch (Exception)
