@@ -41,16 +41,16 @@ namespace BrinoMex
             {
                 if (i < model_info.commercial_index)
                 {
-                    ListViewItem execution_item = new ListViewItem();
-                    execution_item.Text = model_info.model_data.Tables[0].Rows[i][0].ToString();
-                    execution_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][1].ToString());
-                    execution_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][2].ToString());
-                    execution_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][3].ToString());
-                    execution_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][4].ToString());
-                    execution_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][5].ToString());
-                    execution_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][6].ToString());
+                    ListViewItem row_item = new ListViewItem();
+                    row_item.Text = model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.PN].ToString();
+                    row_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.Model].ToString());
+                    row_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.Controller].ToString());
+                    row_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.WAF].ToString());
+                    row_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.PE].ToString());
+                    row_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.FW].ToString());
+                    row_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.Display].ToString());
 
-                    listView1.Items.Add(execution_item);
+                    listView1.Items.Add(row_item);
                 }
             }
 
@@ -71,16 +71,16 @@ namespace BrinoMex
             {
                 if (i >= model_info.commercial_index)
                 {
-                    ListViewItem execution_item = new ListViewItem();
-                    execution_item.Text = model_info.model_data.Tables[0].Rows[i][0].ToString();
-                    execution_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][1].ToString());
-                    execution_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][2].ToString());
-                    execution_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][3].ToString());
-                    execution_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][4].ToString());
-                    execution_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][5].ToString());
-                    execution_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][6].ToString());
+                    ListViewItem row_item = new ListViewItem();
+                    row_item.Text = model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.PN].ToString();
+                    row_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.Model].ToString());
+                    row_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.Controller].ToString());
+                    row_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.WAF].ToString());
+                    row_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.PE].ToString());
+                    row_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.FW].ToString());
+                    row_item.SubItems.Add(model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.Display].ToString());
 
-                    listView1.Items.Add(execution_item);
+                    listView1.Items.Add(row_item);
                     // Needed so the per-sub-item BackColor set by modify_row_color shows.
                     listView1.Items[listView1.Items.Count - 1].UseItemStyleForSubItems = false;
                 }
@@ -153,13 +153,13 @@ namespace BrinoMex
                     // so a commercial list position is shifted by commercial_index. With
                     // commercial_index 5, list row 2 maps to table row 7.
                     int i = index + (radioButton_industrial.Checked ? 0 : model_info.commercial_index);
-                    model_info.model_data.Tables[0].Rows[i][0] = textBox_pn.Text;
-                    model_info.model_data.Tables[0].Rows[i][1] = textBox_model.Text;
-                    model_info.model_data.Tables[0].Rows[i][2] = textBox_ctrl.Text;
-                    model_info.model_data.Tables[0].Rows[i][3] = textBox_waf.Text;
-                    model_info.model_data.Tables[0].Rows[i][4] = textBox_pe.Text;
-                    model_info.model_data.Tables[0].Rows[i][5] = textBox_fw.Text;
-                    model_info.model_data.Tables[0].Rows[i][6] = textBox_display.Text;
+                    model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.PN] = textBox_pn.Text;
+                    model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.Model] = textBox_model.Text;
+                    model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.Controller] = textBox_ctrl.Text;
+                    model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.WAF] = textBox_waf.Text;
+                    model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.PE] = textBox_pe.Text;
+                    model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.FW] = textBox_fw.Text;
+                    model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.Display] = textBox_display.Text;
                 }
                 else
                     System.Windows.Forms.MessageBox.Show(@"FW have been define");
@@ -174,37 +174,37 @@ namespace BrinoMex
             {
                 if (check_input_field())
                 {
-                    string[] model_data = new string[7];
-                    model_data[0] = textBox_pn.Text;
-                    model_data[1] = textBox_model.Text;
-                    model_data[2] = textBox_ctrl.Text;
-                    model_data[3] = textBox_waf.Text;
-                    model_data[4] = textBox_pe.Text;
-                    model_data[5] = textBox_fw.Text;
-                    model_data[6] = textBox_display.Text;
+                    string[] row_fields = new string[7];
+                    row_fields[0] = textBox_pn.Text;
+                    row_fields[1] = textBox_model.Text;
+                    row_fields[2] = textBox_ctrl.Text;
+                    row_fields[3] = textBox_waf.Text;
+                    row_fields[4] = textBox_pe.Text;
+                    row_fields[5] = textBox_fw.Text;
+                    row_fields[6] = textBox_display.Text;
 
-                    ListViewItem execution_item = new ListViewItem();
-                    execution_item.Text = textBox_pn.Text;
+                    ListViewItem row_item = new ListViewItem();
+                    row_item.Text = textBox_pn.Text;
                     // Sub-items take fields 1 to 6; field 0 is the item text.
                     for (int i = 0; i < 6; i++)
                     {
-                        execution_item.SubItems.Add(model_data[i + 1]);
+                        row_item.SubItems.Add(row_fields[i + 1]);
                     }
 
                     // The list item goes at the end of the view, which matches where the table row
                     // goes for either line. List positions and table rows therefore keep the same
                     // offset mapping.
-                    listView1.Items.Add(execution_item);
+                    listView1.Items.Add(row_item);
                     listView1.Items[listView1.Items.Count - 1].UseItemStyleForSubItems = false;
 
                     DataRow new_row = model_info.model_data.Tables[0].NewRow();
-                    new_row[0] = textBox_pn.Text;
-                    new_row[1] = textBox_model.Text;
-                    new_row[2] = textBox_ctrl.Text;
-                    new_row[3] = textBox_waf.Text;
-                    new_row[4] = textBox_pe.Text;
-                    new_row[5] = textBox_fw.Text;
-                    new_row[6] = textBox_display.Text;
+                    new_row[(int)ColumnsValue.PN] = textBox_pn.Text;
+                    new_row[(int)ColumnsValue.Model] = textBox_model.Text;
+                    new_row[(int)ColumnsValue.Controller] = textBox_ctrl.Text;
+                    new_row[(int)ColumnsValue.WAF] = textBox_waf.Text;
+                    new_row[(int)ColumnsValue.PE] = textBox_pe.Text;
+                    new_row[(int)ColumnsValue.FW] = textBox_fw.Text;
+                    new_row[(int)ColumnsValue.Display] = textBox_display.Text;
 
                     if (radioButton_industrial.Checked)
                     {
@@ -217,7 +217,7 @@ namespace BrinoMex
                     else
                     {
                         // Rows.Add appends at the table end, after every commercial row.
-                        model_info.model_data.Tables[0].Rows.Add(model_data);
+                        model_info.model_data.Tables[0].Rows.Add(row_fields);
                     }
                 }
                 else
@@ -312,20 +312,20 @@ namespace BrinoMex
 
                     // Stays true when no other entry has the same name. The entry's own slot is
                     // skipped, so keeping the current name is allowed.
-                    bool repeat_detected = true;
+                    bool name_unique = true;
                     for (int i = 0; i < comboBox_ctrl.Items.Count; i++)
                     {
                         if (i != comboBox_ctrl.SelectedIndex)
                         {
                             if (new_controller == comboBox_ctrl.Items[i].ToString())
                             {
-                                repeat_detected = false;
+                                name_unique = false;
                                 break;
                             }
                         }
                     }
 
-                    if (repeat_detected)
+                    if (name_unique)
                     {
                         // Switches and type go back to their defaults before parsing, so a line
                         // removed from the text turns its setting off.
@@ -400,18 +400,18 @@ namespace BrinoMex
                 string new_controller = smart_line[0].Replace("[", "").Replace("]", "");
                 // Stays true only when no existing entry has the name; every slot is compared
                 // here.
-                bool repeat_detected = true;
+                bool name_unique = true;
 
                 for (int i = 0; i < comboBox_ctrl.Items.Count; i++)
                 {
                     if (new_controller == comboBox_ctrl.Items[i].ToString())
                     {
-                        repeat_detected = false;
+                        name_unique = false;
                         break;
                     }
                 }
 
-                if (repeat_detected)
+                if (name_unique)
                 {
                     bool new_erase_switch = false;
                     bool new_speed_switch = false;
@@ -562,17 +562,17 @@ namespace BrinoMex
                     commercial = "";
                 }
 
-                string str_buf = string.Format("{0},{1},{2},{3},{4},{5}", model_info.model_data.Tables[0].Rows[i][0].ToString(),
-                                                                  model_info.model_data.Tables[0].Rows[i][1].ToString(),
-                                                                  model_info.model_data.Tables[0].Rows[i][2].ToString(),
-                                                                  model_info.model_data.Tables[0].Rows[i][3].ToString(),
-                                                                  model_info.model_data.Tables[0].Rows[i][4].ToString(),
-                                                                  model_info.model_data.Tables[0].Rows[i][5].ToString());
+                string str_buf = string.Format("{0},{1},{2},{3},{4},{5}", model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.PN].ToString(),
+                                                                  model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.Model].ToString(),
+                                                                  model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.Controller].ToString(),
+                                                                  model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.WAF].ToString(),
+                                                                  model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.PE].ToString(),
+                                                                  model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.FW].ToString());
                 // The display field is written only when non-empty, so a saved row has six or
                 // seven fields.
-                if (model_info.model_data.Tables[0].Rows[i][6].ToString() != "")
+                if (model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.Display].ToString() != "")
                 {
-                    str_buf = str_buf + ',' + model_info.model_data.Tables[0].Rows[i][6].ToString();
+                    str_buf = str_buf + ',' + model_info.model_data.Tables[0].Rows[i][(int)ColumnsValue.Display].ToString();
                 }
 
                 save_data += str_buf + Environment.NewLine;

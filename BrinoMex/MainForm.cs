@@ -974,7 +974,7 @@ namespace BrinoMex
                                 // Column 6 of the model table holds the name shown in the device
                                 // list. An empty value falls back to the raw model string further
                                 // down.
-                                device_data[i].display = modelinfo.model_data.Tables[0].Rows[model_index][6].ToString();
+                                device_data[i].display = modelinfo.model_data.Tables[0].Rows[model_index][(int)ColumnsValue.Display].ToString();
                                 switch (device_data[i].type)
                                 {
                                     case 0:
