@@ -72,8 +72,8 @@ namespace BrinoMex
             string file_id = Path.Combine(root, iIndex + ".id");
             switch (type)
             {
-                case 0:
-                case 1:
+                case (int)TypeDef.USB:
+                case (int)TypeDef.ATA:
                     if (!File.Exists(file_id))
                         return;
                     byte[] ata = File.ReadAllBytes(file_id);
@@ -86,9 +86,9 @@ namespace BrinoMex
                         sectors = little(ata, 120, 4);
                     TotalNumberOfBytes = sectors * 512;
                     break;
-                case 2:
-                case 7:
-                case 8:
+                case (int)TypeDef.NVME:
+                case (int)TypeDef.NVME_JM:
+                case (int)TypeDef.NVME_ASMedia:
                     if (!File.Exists(file_id))
                         return;
                     byte[] nvme = File.ReadAllBytes(file_id);
@@ -97,9 +97,9 @@ namespace BrinoMex
                     FW = ascii(nvme, 64, 8, false);
                     TotalNumberOfBytes = little(nvme, 280, 8);
                     break;
-                case 3:
-                case 5:
-                    string file_sd = (type == 3) ? file_id : Path.Combine(root, iIndex + ".bin");
+                case (int)TypeDef.SD:
+                case (int)TypeDef.HYSD:
+                    string file_sd = (type == (int)TypeDef.SD) ? file_id : Path.Combine(root, iIndex + ".bin");
                     if (!File.Exists(file_sd))
                         return;
                     byte[] sd = File.ReadAllBytes(file_sd);
@@ -109,8 +109,8 @@ namespace BrinoMex
                     controller = ascii(sd, 68, 16, false);
                     TotalNumberOfBytes = (ulong)dTotalBytes;
                     break;
-                case 4:
-                case 6:
+                case (int)TypeDef.ESD:
+                case (int)TypeDef.PhisonSD:
                     Dictionary<string, string> report = read_report();
                     if (report == null)
                         return;
@@ -295,7 +295,7 @@ namespace BrinoMex
         /// </summary>
         private byte[] smart_data()
         {
-            if (type == 4 || type == 6)
+            if (type == (int)TypeDef.ESD || type == (int)TypeDef.PhisonSD)
             {
                 Dictionary<string, string> report = read_report();
                 if (report == null || !report.ContainsKey("SMART"))
@@ -306,7 +306,7 @@ namespace BrinoMex
                     data[i] = Convert.ToByte(hex[i], 16);
                 return data;
             }
-            string file = Path.Combine(root, (type == 5) ? iIndex + "_smart.bin" : iIndex + ".bin");
+            string file = Path.Combine(root, (type == (int)TypeDef.HYSD) ? iIndex + "_smart.bin" : iIndex + ".bin");
             return File.Exists(file) ? File.ReadAllBytes(file) : null;
         }
 
@@ -315,8 +315,8 @@ namespace BrinoMex
         /// </summary>
         private Dictionary<string, string> read_report()
         {
-            string file = Path.Combine(root, (type == 6) ? iIndex + "_smart.txt" : iIndex + ".txt");
-            if (type == 4 && !File.Exists(file))
+            string file = Path.Combine(root, (type == (int)TypeDef.PhisonSD) ? iIndex + "_smart.txt" : iIndex + ".txt");
+            if (type == (int)TypeDef.ESD && !File.Exists(file))
                 file = Path.Combine(root, iIndex + "-i.txt");
             if (!File.Exists(file))
                 return null;

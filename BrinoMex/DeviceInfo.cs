@@ -185,7 +185,7 @@ namespace BrinoMex
             label_model.Text = string.Format("{0} : {1}", language.readString("Model"), data.model);
             // Type 3 shows serial and firmware. Other external devices show firmware on the serial
             // line and hide the firmware line.
-            if (data.type == 3)
+            if (data.type == (int)TypeDef.SD)
             {
                 label_SN.Text = string.Format("{0} : {1}", language.readString("Serial Number"), data.SN);
                 label_FW.Text = string.Format("{0} : {1}", language.readString("Firmware Version"), data.FW);

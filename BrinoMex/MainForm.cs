@@ -400,28 +400,28 @@ namespace BrinoMex
                 // refreshed.
                 switch (data_active.type)
                 {
-                    case 4:
+                    case (int)TypeDef.ESD:
                         get_id = IsEmbestorSD(data_active.name);
                         break;
-                    case 6:
+                    case (int)TypeDef.PhisonSD:
                         get_id = DoPhisonCommand(data_active.iIndex, ref data_active);
                         break;
-                    case 5:
+                    case (int)TypeDef.HYSD:
                         get_id = DoHyperCommand(data_active.iIndex, ref data_active);
                         break;
-                    case 2:
+                    case (int)TypeDef.NVME:
                         get_id = DoPCIeCommand(data_active.iIndex);
                         break;
-                    case 7:
+                    case (int)TypeDef.NVME_JM:
                         get_id = DoJM_SCSICommand(data_active.iIndex);
                         break;
-                    case 8:
+                    case (int)TypeDef.NVME_ASMedia:
                         get_id = DoASMedia_SCSICommand(data_active.iIndex);
                         break;
-                    case 0:
+                    case (int)TypeDef.USB:
                         get_id = DoATACommand(data_active.iIndex, true);
                         break;
-                    case 1:
+                    case (int)TypeDef.ATA:
                         get_id = DoATACommand(data_active.iIndex, false);
                         break;
                 }
@@ -429,24 +429,24 @@ namespace BrinoMex
                 {
                     switch (data_active.type)
                     {
-                        case 3:
-                        case 4:
-                        case 5:
-                        case 6:
+                        case (int)TypeDef.SD:
+                        case (int)TypeDef.ESD:
+                        case (int)TypeDef.HYSD:
+                        case (int)TypeDef.PhisonSD:
                             data_active.getSmart(modelinfo);
                             device_info.update_info_esd(data_active, language);
                             // Type 5 uses a separate wear-out update. Types 3, 4 and 6 share the
                             // same one.
-                            if (data_active.type == 4 || data_active.type == 3 || data_active.type == 6)
+                            if (data_active.type == (int)TypeDef.ESD || data_active.type == (int)TypeDef.SD || data_active.type == (int)TypeDef.PhisonSD)
                                 wear_out_sd.update_info(data_active, language);
                             else
                                 wear_out_sd.update_info_hy(data_active, language);
                             break;
-                        case 0:
-                        case 1:
-                        case 2:
-                        case 7:
-                        case 8:
+                        case (int)TypeDef.USB:
+                        case (int)TypeDef.ATA:
+                        case (int)TypeDef.NVME:
+                        case (int)TypeDef.NVME_JM:
+                        case (int)TypeDef.NVME_ASMedia:
                             data_active.getSmart(modelinfo);
                             device_info.update_info(data_active, language);
                             health_info.update_info(data_active, language);
@@ -477,12 +477,12 @@ namespace BrinoMex
             // With scan false, probing is skipped and the stored data is used as it is.
             switch (data_active.type)
             {
-                case 3:
+                case (int)TypeDef.SD:
                     data_active.security_erase = false;
                     data_active.speed_test = false;
                     status = true;
                     break;
-                case 4:
+                case (int)TypeDef.ESD:
                     data_active.security_erase = false;
                     data_active.speed_test = false;
                     if (scan)
@@ -490,7 +490,7 @@ namespace BrinoMex
                     else
                         status = true;
                     break;
-                case 6:
+                case (int)TypeDef.PhisonSD:
                     data_active.security_erase = false;
                     data_active.speed_test = false;
                     if (scan)
@@ -498,7 +498,7 @@ namespace BrinoMex
                     else
                         status = true;
                     break;
-                case 5:
+                case (int)TypeDef.HYSD:
                     data_active.security_erase = false;
                     data_active.speed_test = false;
                     if (scan)
@@ -506,7 +506,7 @@ namespace BrinoMex
                     else
                         status = true;
                     break;
-                case 2:
+                case (int)TypeDef.NVME:
                     data_active.security_erase = false;
                     data_active.speed_test = false;
                     if (scan)
@@ -514,7 +514,7 @@ namespace BrinoMex
                     else
                         status = true;
                     break;
-                case 7:
+                case (int)TypeDef.NVME_JM:
                     data_active.security_erase = false;
                     data_active.speed_test = false;
                     if (scan)
@@ -522,7 +522,7 @@ namespace BrinoMex
                     else
                         status = true;
                     break;
-                case 8:
+                case (int)TypeDef.NVME_ASMedia:
                     data_active.security_erase = false;
                     data_active.speed_test = false;
                     if (scan)
@@ -530,7 +530,7 @@ namespace BrinoMex
                     else
                         status = true;
                     break;
-                case 0:
+                case (int)TypeDef.USB:
                     data_active.security_erase = false;
                     data_active.speed_test = false;
                     if (scan)
@@ -538,7 +538,7 @@ namespace BrinoMex
                     else
                         status = true;
                     break;
-                case 1:
+                case (int)TypeDef.ATA:
                     data_active.security_erase = false;
                     data_active.speed_test = false; 
                     if (scan)
@@ -552,13 +552,13 @@ namespace BrinoMex
             {
                 switch (data_active.type)
                 { 
-                    case 3:
-                    case 4:
-                    case 5:
-                    case 6:
+                    case (int)TypeDef.SD:
+                    case (int)TypeDef.ESD:
+                    case (int)TypeDef.HYSD:
+                    case (int)TypeDef.PhisonSD:
                         data_active.getSmart(modelinfo);
                         device_info.update_info_esd(data_active, language);
-                        if (data_active.type == 4 || data_active.type == 3 || data_active.type == 6)
+                        if (data_active.type == (int)TypeDef.ESD || data_active.type == (int)TypeDef.SD || data_active.type == (int)TypeDef.PhisonSD)
                             wear_out_sd.update_info(data_active, language);
                         else
                             wear_out_sd.update_info_hy(data_active, language);
@@ -567,11 +567,11 @@ namespace BrinoMex
                         // set 1.
                         funs_type = 2;
                         break;
-                    case 0:
-                    case 1:
-                    case 2:
-                    case 7:
-                    case 8:
+                    case (int)TypeDef.USB:
+                    case (int)TypeDef.ATA:
+                    case (int)TypeDef.NVME:
+                    case (int)TypeDef.NVME_JM:
+                    case (int)TypeDef.NVME_ASMedia:
                         data_active.getSmart(modelinfo);
                         device_info.update_info(data_active, language);
                         health_info.update_info(data_active, language);
@@ -864,7 +864,7 @@ namespace BrinoMex
                         {
                             if (SCSI_SM333(iIndex))
                             {                            
-                                data.type = 3;
+                                data.type = (int)TypeDef.SD;
                                 Thread.Sleep(3000);
                                 second_scan(ref data);
                             }
@@ -873,9 +873,9 @@ namespace BrinoMex
                             (mo["MediaType"].ToString() == "Fixed hard disk media") )
                         {
                             if (DoPCIeCommand(iIndex))
-                                data.type = 2;
+                                data.type = (int)TypeDef.NVME;
                             else if (DoATACommand(iIndex, false))
-                                data.type = 1;
+                                data.type = (int)TypeDef.ATA;
                         }
                         else if (mo["InterfaceType"].ToString() == "USB" && 
                                  mo["MediaType"].ToString() == "Removable Media")
@@ -891,29 +891,29 @@ namespace BrinoMex
                                 try
                                 {                                    
                                     if (IsEmbestorSD(deviceName))
-                                        data.type = 4;
+                                        data.type = (int)TypeDef.ESD;
                                 }
                                 catch { }
                             }
                             if (data.type == -1 && DoPhisonCommand(iIndex, ref data))
-                                data.type = 6;
+                                data.type = (int)TypeDef.PhisonSD;
                             if (data.type == -1 && DoDriveCheck(iIndex))
-                                data.type = 5;
+                                data.type = (int)TypeDef.HYSD;
                         }
                         else if (mo["InterfaceType"].ToString() == "SCSI" && 
                                  mo["MediaType"].ToString() == "External hard disk media" && 
                                  DoJM_SCSICommand(iIndex))
-                            data.type = 7;
+                            data.type = (int)TypeDef.NVME_JM;
                         else if (mo["InterfaceType"].ToString() == "SCSI" && 
                                  mo["MediaType"].ToString() == "External hard disk media" &&
                                  DoASMedia_SCSICommand(iIndex))
-                            data.type = 8;
+                            data.type = (int)TypeDef.NVME_ASMedia;
                         else if (mo["MediaType"].ToString().IndexOf("Removable Media") == -1 &&
                                  DoATACommand(iIndex, false))
-                            data.type = 1;
+                            data.type = (int)TypeDef.ATA;
                         else if (mo["MediaType"].ToString().IndexOf("Removable Media") == -1 &&
                                  DoATACommand(iIndex, true))
-                            data.type = 0;
+                            data.type = (int)TypeDef.USB;
                         else if (mo["InterfaceType"].ToString() == "USB" &&
                                  mo["MediaType"].ToString() == "External hard disk media")
                         {
@@ -927,7 +927,7 @@ namespace BrinoMex
                                 string[] vid_and_pid = vid_pid.Split(new Char[] { ',' });
                                 if (vid_and_pid[0] == "152D")
                                     if (DoJM_SCSICommand(iIndex))
-                                        data.type = 7;
+                                        data.type = (int)TypeDef.NVME_JM;
                             }
                         }
 
@@ -964,7 +964,7 @@ namespace BrinoMex
                                             device_data[i].SN) + Environment.NewLine;
                         // Types 3, 4 and 6 skip the model lookup and are kept whatever their
                         // model. Every other type is removed here when scan_model returns -1.
-                        if (device_data[i].type != 3 && device_data[i].type != 4 && device_data[i].type != 6 )
+                        if (device_data[i].type != (int)TypeDef.SD && device_data[i].type != (int)TypeDef.ESD && device_data[i].type != (int)TypeDef.PhisonSD )
                         {
                             int model_index = modelinfo.scan_model(device_data[i].model, device_data[i].FW);
 
@@ -977,11 +977,11 @@ namespace BrinoMex
                                 device_data[i].display = modelinfo.model_data.Tables[0].Rows[model_index][(int)ColumnsValue.Display].ToString();
                                 switch (device_data[i].type)
                                 {
-                                    case 0:
-                                    case 1:
-                                    case 2:
-                                    case 7:
-                                    case 8:
+                                    case (int)TypeDef.USB:
+                                    case (int)TypeDef.ATA:
+                                    case (int)TypeDef.NVME:
+                                    case (int)TypeDef.NVME_JM:
+                                    case (int)TypeDef.NVME_ASMedia:
                                         device_data[i].getSmart(modelinfo);
                                         break;
                                 }
@@ -1155,7 +1155,7 @@ namespace BrinoMex
                         pictureBox_display.Controls.Add(wear_out);
                         wear_out.initial(language);
                     }
-                    else if (data_active.type != 3 && data_active.type != 4 && data_active.type != 5 && data_active.type != 6)
+                    else if (data_active.type != (int)TypeDef.SD && data_active.type != (int)TypeDef.ESD && data_active.type != (int)TypeDef.HYSD && data_active.type != (int)TypeDef.PhisonSD)
                         pictureBox_display.Controls.Add(wear_out);
                     else
                         pictureBox_display.Controls.Add(wear_out_sd);

@@ -179,15 +179,15 @@ namespace BrinoMex
             string tool;
             switch (data.type)
             {
-                case 0:
-                case 7:
-                case 8:
+                case (int)TypeDef.USB:
+                case (int)TypeDef.NVME_JM:
+                case (int)TypeDef.NVME_ASMedia:
                     tool = "SCSICmd.exe";
                     break;
-                case 1:
+                case (int)TypeDef.ATA:
                     tool = "ATATest.exe";
                     break;
-                case 2:
+                case (int)TypeDef.NVME:
                     tool = "PCIECMD.exe";
                     break;
                 default:
