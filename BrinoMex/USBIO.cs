@@ -11,7 +11,7 @@ namespace BrinoMex
 {
     internal class USBIO
     {
-        public static uint x2_cnt = 0;
+        public static uint hub_open_count = 0;
 
         private static int GetDiskNumber(string devPath)//取得裝置代號
         {
@@ -26,7 +26,7 @@ namespace BrinoMex
                 fileName = devPath;
 
             IntPtr hHandle = WindowAPI.CreateFile(fileName,
-                  0x40000000,
+                  WindowAPI.GENERIC_WRITE,
                   WindowAPI.FILE_SHARE_WRITE,
                   IntPtr.Zero,
                   WindowAPI.OPEN_EXISTING,
@@ -67,7 +67,7 @@ namespace BrinoMex
         private static long GetDriveSpace(int iNumber)//取得裝置空間
         {
             long dSpace = 0;
-            ulong diskGeo = 0;
+            ulong diskLength = 0;
             uint retByte;
             string driveName;
 
@@ -87,15 +87,15 @@ namespace BrinoMex
                     WindowAPI.DeviceIoControl(
                         hHandle,
                         0x0007405C,
-                        ref diskGeo,
+                        ref diskLength,
                         0,
-                        ref diskGeo,
-                        (uint)Marshal.SizeOf(diskGeo),
+                        ref diskLength,
+                        (uint)Marshal.SizeOf(diskLength),
                         out retByte,
                         IntPtr.Zero);
 
                 if (result)
-                    dSpace = (long)diskGeo;
+                    dSpace = (long)diskLength;
 
                 WindowAPI.CloseHandle(hHandle);
             }
@@ -353,7 +353,7 @@ namespace BrinoMex
 
         public static void EnumUsbHub(ref usb_hub_info[] hub_infos)
         {
-            List<usb_hub_info> USB_HUB_FORM_DEVICES = new List<usb_hub_info>();
+            List<usb_hub_info> hubList = new List<usb_hub_info>();
 
             Guid guid = new Guid("f18a0e88-c30c-11d0-8815-00a0c906bed8");
 
@@ -375,10 +375,10 @@ namespace BrinoMex
 
                 do
                 {
-                    WindowAPI.SP_DEVICE_INTERFACE_DATA DeviceInfoData = new WindowAPI.SP_DEVICE_INTERFACE_DATA();
-                    DeviceInfoData.cbSize = Marshal.SizeOf(DeviceInfoData);
+                    WindowAPI.SP_DEVICE_INTERFACE_DATA interfaceData = new WindowAPI.SP_DEVICE_INTERFACE_DATA();
+                    interfaceData.cbSize = Marshal.SizeOf(interfaceData);
 
-                    bResult = WindowAPI.SetupDiEnumDeviceInterfaces(hUsbDevInfo, IntPtr.Zero, ref guid, i, ref DeviceInfoData);
+                    bResult = WindowAPI.SetupDiEnumDeviceInterfaces(hUsbDevInfo, IntPtr.Zero, ref guid, i, ref interfaceData);
 
                     if (bResult)
                     {
@@ -394,20 +394,20 @@ namespace BrinoMex
 
                         int nRequiredSize = 0;
                         int nBytes = 2048;
-                        if (WindowAPI.SetupDiGetDeviceInterfaceDetail(hUsbDevInfo, ref DeviceInfoData, ref devDetail, nBytes, ref nRequiredSize, ref devdata))
+                        if (WindowAPI.SetupDiGetDeviceInterfaceDetail(hUsbDevInfo, ref interfaceData, ref devDetail, nBytes, ref nRequiredSize, ref devdata))
                         {
-                            usb_hub_info mDevice = new usb_hub_info();
+                            usb_hub_info hub = new usb_hub_info();
 
                             // The hub handle stays open while every port is queried through
                             // EnumUsbDeviceKey and is closed afterwards.
-                            IntPtr hChildDevInfo = WindowAPI.CreateFile(devDetail.DevicePath, WindowAPI.GENERIC_WRITE,
+                            IntPtr hubHandle = WindowAPI.CreateFile(devDetail.DevicePath, WindowAPI.GENERIC_WRITE,
                                                                         WindowAPI.FILE_SHARE_WRITE,
                                                                         IntPtr.Zero,
                                                                         WindowAPI.OPEN_EXISTING,
                                                                         0,
                                                                         IntPtr.Zero);
 
-                            if (hChildDevInfo.ToInt64() != -1)
+                            if (hubHandle.ToInt64() != -1)
                             {
                                 WindowAPI.USB_NODE_INFORMATION NodeInfo = new WindowAPI.USB_NODE_INFORMATION();
                                 NodeInfo.NodeType = 0x0;
@@ -417,18 +417,18 @@ namespace BrinoMex
                                 Marshal.StructureToPtr(NodeInfo, ptrNodeInfo, true);
 
 
-                                mDevice.devicePath = devDetail.DevicePath;
+                                hub.devicePath = devDetail.DevicePath;
 
                                 devicePathOnly.Add(devDetail.DevicePath);
 
                                 // hub_id is the position among hubs that were opened successfully,
                                 // not the enumeration index i. Hubs that fail CreateFile do not
                                 // consume a number.
-                                mDevice.hub_id = count;
+                                hub.hub_id = count;
 
 
                                 /* an reasonable increment*/
-                                x2_cnt++;
+                                hub_open_count++;
 
 
                                 // The prefix checks run in order. "usb#root_hub20" must be tested
@@ -436,17 +436,17 @@ namespace BrinoMex
                                 // path with no matching prefix is classed as an external hub (type
                                 // 4).
                                 if (devDetail.DevicePath.StartsWith("\\\\?\\usb#root_hub20"))
-                                    mDevice.hub_type = 2;                            // USB 2.0 Root Hub
+                                    hub.hub_type = 2;                            // USB 2.0 Root Hub
                                 else if (devDetail.DevicePath.StartsWith("\\\\?\\usb#root_hub"))
-                                    mDevice.hub_type = 1;                            // USB 1.0 Root Hub
+                                    hub.hub_type = 1;                            // USB 1.0 Root Hub
                                 else if (devDetail.DevicePath.StartsWith("\\\\?\\nusb3#root_hub"))//抓win8 USB 3.0 Root Hub
-                                    mDevice.hub_type = 3;                            // USB 3.0 Root Hub
+                                    hub.hub_type = 3;                            // USB 3.0 Root Hub
                                 else
-                                    mDevice.hub_type = 4;                            // External Hub
+                                    hub.hub_type = 4;                            // External Hub
 
 
                                 int lpBytesReturned;
-                                if (WindowAPI.DeviceIoControl(hChildDevInfo, WindowAPI.IOCTL_USB_GET_NODE_INFORMATION,
+                                if (WindowAPI.DeviceIoControl(hubHandle, WindowAPI.IOCTL_USB_GET_NODE_INFORMATION,
                                     ptrNodeInfo,
                                     nBytes,
                                     ptrNodeInfo,                                                                                                                         
@@ -456,38 +456,38 @@ namespace BrinoMex
                                 {
                                     NodeInfo = (WindowAPI.USB_NODE_INFORMATION)Marshal.PtrToStructure(ptrNodeInfo, typeof(WindowAPI.USB_NODE_INFORMATION));
 
-                                    mDevice.is_bus_power = Convert.ToBoolean(NodeInfo.HubInformation.HubIsBusPowered);
+                                    hub.is_bus_power = Convert.ToBoolean(NodeInfo.HubInformation.HubIsBusPowered);
 
                                     // port_num stays at its default if the node query fails.
                                     // initPort then builds Devices from that value, and every port
                                     // loop in this class is bounded by it.
-                                    mDevice.port_num = NodeInfo.HubInformation.HubDescriptor.bNumberOfPorts;
+                                    hub.port_num = NodeInfo.HubInformation.HubDescriptor.bNumberOfPorts;
                                 }
                                 Marshal.FreeHGlobal(ptrNodeInfo);
                                 // initPort must run after port_num is set and before Devices is
                                 // indexed below.
-                                mDevice.initPort(); //初始化port
+                                hub.initPort(); //初始化port
 
-                                for (int j = 0; j < mDevice.port_num; j++)
+                                for (int j = 0; j < hub.port_num; j++)
                                 {
-                                    mDevice.Devices[j].HubId = count; // hub 號碼
-                                    mDevice.Devices[j].PortId = j;  //  port號碼
+                                    hub.Devices[j].HubId = count; // hub 號碼
+                                    hub.Devices[j].PortId = j;  //  port號碼
                                 }
 
                                 //得到port連接的使用者資訊
-                                foreach (UsbDeviceInfo device in mDevice.Devices)
+                                foreach (UsbDeviceInfo device in hub.Devices)
                                 {
-                                    EnumUsbDeviceKey(hChildDevInfo, device);
+                                    EnumUsbDeviceKey(hubHandle, device);
                                 }
 
                                 // count advances only for hubs that were opened and added, keeping
                                 // hub_id and list position aligned.
                                 count++;
 
-                                USB_HUB_FORM_DEVICES.Add(mDevice);
+                                hubList.Add(hub);
                             }
 
-                            WindowAPI.CloseHandle(hChildDevInfo);
+                            WindowAPI.CloseHandle(hubHandle);
                         }
                     }
                     // i advances even when the detail call fails. The loop ends at the first index
@@ -499,7 +499,7 @@ namespace BrinoMex
             }
             // Replaces the caller's array entirely. Port data from any previous scan, such as
             // letters and sizes, is discarded.
-            hub_infos = USB_HUB_FORM_DEVICES.ToArray();
+            hub_infos = hubList.ToArray();
         }
         #endregion
 
@@ -596,9 +596,9 @@ namespace BrinoMex
                 int i = 0;
                 do
                 {
-                    WindowAPI.SP_DEVICE_INTERFACE_DATA DeviceInfoData = new WindowAPI.SP_DEVICE_INTERFACE_DATA();
-                    DeviceInfoData.cbSize = Marshal.SizeOf(DeviceInfoData);
-                    bResult = WindowAPI.SetupDiEnumDeviceInterfaces(hUsbDevInfo, IntPtr.Zero, ref guid, i, ref DeviceInfoData);
+                    WindowAPI.SP_DEVICE_INTERFACE_DATA interfaceData = new WindowAPI.SP_DEVICE_INTERFACE_DATA();
+                    interfaceData.cbSize = Marshal.SizeOf(interfaceData);
+                    bResult = WindowAPI.SetupDiEnumDeviceInterfaces(hUsbDevInfo, IntPtr.Zero, ref guid, i, ref interfaceData);
 
                     if (bResult)
                     {
@@ -613,7 +613,7 @@ namespace BrinoMex
 
                         int nRequiredSize = 0;
                         int nBytes = 2048;
-                        if (WindowAPI.SetupDiGetDeviceInterfaceDetail(hUsbDevInfo, ref DeviceInfoData, ref devDetail, nBytes, ref nRequiredSize, ref devdata))
+                        if (WindowAPI.SetupDiGetDeviceInterfaceDetail(hUsbDevInfo, ref interfaceData, ref devDetail, nBytes, ref nRequiredSize, ref devdata))
                         {
                             int dataT = 0;
                             int buflen = 2048;
@@ -633,13 +633,13 @@ namespace BrinoMex
                                         // received a key.
                                         if (hub_infos[j].Devices[k].driverKey == driver && driver != "")
                                         {
-                                            int desclen = 2048;
+                                            int instanceIdLen = 2048;
 
-                                            StringBuilder descr = new StringBuilder(desclen);
+                                            StringBuilder instanceIdBuf = new StringBuilder(instanceIdLen);
 
-                                            if (WindowAPI.SetupDiGetDeviceInstanceId(hUsbDevInfo, ref devdata, descr, desclen, out dataT))
+                                            if (WindowAPI.SetupDiGetDeviceInstanceId(hUsbDevInfo, ref devdata, instanceIdBuf, instanceIdLen, out dataT))
                                             {
-                                                hub_infos[j].Devices[k].instanceId = descr.ToString();
+                                                hub_infos[j].Devices[k].instanceId = instanceIdBuf.ToString();
                                                 // The break leaves only the port loop, so other hubs
                                                 // are still scanned for the same driver key.
                                                 break;
@@ -680,9 +680,9 @@ namespace BrinoMex
                 int i = 0;
                 do
                 {
-                    WindowAPI.SP_DEVICE_INTERFACE_DATA DeviceInfoData = new WindowAPI.SP_DEVICE_INTERFACE_DATA();
-                    DeviceInfoData.cbSize = Marshal.SizeOf(DeviceInfoData);
-                    bResult = WindowAPI.SetupDiEnumDeviceInterfaces(hUsbDevInfo, IntPtr.Zero, ref guid, i, ref DeviceInfoData);
+                    WindowAPI.SP_DEVICE_INTERFACE_DATA interfaceData = new WindowAPI.SP_DEVICE_INTERFACE_DATA();
+                    interfaceData.cbSize = Marshal.SizeOf(interfaceData);
+                    bResult = WindowAPI.SetupDiEnumDeviceInterfaces(hUsbDevInfo, IntPtr.Zero, ref guid, i, ref interfaceData);
 
                     if (bResult)
                     {
@@ -697,7 +697,7 @@ namespace BrinoMex
                         int nRequiredSize = 0;
                         int nBytes = 2048;
 
-                        if (WindowAPI.SetupDiGetDeviceInterfaceDetail(hUsbDevInfo, ref DeviceInfoData, ref devDetail, nBytes, ref nRequiredSize, ref devdata))
+                        if (WindowAPI.SetupDiGetDeviceInterfaceDetail(hUsbDevInfo, ref interfaceData, ref devDetail, nBytes, ref nRequiredSize, ref devdata))
                         {
                             IntPtr dnDevInst;
                             // The return codes of CM_Get_Parent and CM_Get_Device_ID are not
@@ -799,9 +799,9 @@ namespace BrinoMex
                 // yields false.
                 br = new BinaryReader(new DeviceStream(sPhysicalPath));
                 Byte[] FileContent = new Byte[kSectorSize];
-                int num = br.Read(FileContent, 0, kSectorSize);
+                int bytesRead = br.Read(FileContent, 0, kSectorSize);
                 br.Close();
-                if (num > 0)
+                if (bytesRead > 0)
                 {
                     bRc = true;
                 }
@@ -921,15 +921,15 @@ namespace BrinoMex
             }
             else if (filesize < 1048576)
             {
-                result = String.Format("{0:####.##}", (double)(filesize / (double)1024)) + " KB";
+                result = String.Format("{0:####.##}", filesize / (double)1024) + " KB";
             }
             else if (filesize < 1073741824)
             {
-                result = String.Format("{0:####.##}", (double)(filesize / (double)1048576)) + " MB";
+                result = String.Format("{0:####.##}", filesize / (double)1048576) + " MB";
             }
             else
             {
-                result = String.Format("{0:####.##}", (double)(filesize / (double)1073741824)) + " GB";
+                result = String.Format("{0:####.##}", filesize / (double)1073741824) + " GB";
             }
             return result;
         }
