@@ -13,7 +13,7 @@ namespace BrinoMex
     {
         private delegate bool EnumWindowProc(IntPtr hWnd, IntPtr lParam);
         [DllImport("user32.dll")]
-        private static extern int EnumWindows(EnumWindowProc hWnd, IntPtr lParam);
+        private static extern int EnumWindows(EnumWindowProc lpEnumFunc, IntPtr lParam);
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         private static extern int GetWindowText(IntPtr hWnd, StringBuilder lpText, int nCount);
         [DllImport("user32.dll")]
@@ -35,59 +35,59 @@ namespace BrinoMex
         /// </summary>
         public Bitmap drawBarLife(Decimal dp, int type)
         {
-            Bitmap source = global::BrinoMex.Properties.Resources.BRABENO_Lifeguard_Bar_L;
-            Bitmap tt;
+            Bitmap background = global::BrinoMex.Properties.Resources.BRABENO_Lifeguard_Bar_L;
+            Bitmap strip;
             if (type == 0)
             {
-                tt = global::BrinoMex.Properties.Resources.BRABENO_Lifeguard_Bar_Warming;
+                strip = global::BrinoMex.Properties.Resources.BRABENO_Lifeguard_Bar_Warming;
             }
             else if (type == 1)
             {
-                tt = global::BrinoMex.Properties.Resources.BRABENO_Lifeguard_Bar_Curcal;
+                strip = global::BrinoMex.Properties.Resources.BRABENO_Lifeguard_Bar_Curcal;
             }
             else
             {
-                tt = global::BrinoMex.Properties.Resources.BRABENO_Lifeguard_Bar_good;
+                strip = global::BrinoMex.Properties.Resources.BRABENO_Lifeguard_Bar_good;
             }
 
-            int height = tt.Height;
-            Bitmap mm = new Bitmap(12, height);
+            int height = strip.Height;
+            Bitmap left_cap = new Bitmap(12, height);
             // The fill length is the background width minus 24 pixels for the two 12-pixel caps
             // and 8 pixels of margin, scaled by dp. For example, a 232-pixel background at dp 50
             // gives (232-32)*0.5 = 100 one-pixel slices.
-            Decimal c = (source.Width - 24 - 8) * (dp / 100);
-            Bitmap r = new Bitmap(1, height);
-            Bitmap t1 = new Bitmap(12, height);
-            Graphics g1 = Graphics.FromImage(mm);
-            Graphics g2 = Graphics.FromImage(r);
-            Graphics g3 = Graphics.FromImage(t1);
+            Decimal fill_width = (background.Width - 24 - 8) * (dp / 100);
+            Bitmap slice = new Bitmap(1, height);
+            Bitmap right_cap = new Bitmap(12, height);
+            Graphics g1 = Graphics.FromImage(left_cap);
+            Graphics g2 = Graphics.FromImage(slice);
+            Graphics g3 = Graphics.FromImage(right_cap);
             // Left cap: 12 pixels taken from x = 1 of the strip. Middle slice: a single column at
             // x = 14. Right cap: the last 12 columns.
-            g1.DrawImage(tt, new Rectangle(0, 0, mm.Width, mm.Height), 1, 0, mm.Width, height, GraphicsUnit.Pixel);
-            g2.DrawImage(tt, new Rectangle(0, 0, r.Width, r.Height), mm.Width + r.Width + 1, 0, r.Width, height, GraphicsUnit.Pixel);
-            g3.DrawImage(tt, new Rectangle(0, 0, t1.Width, t1.Height), tt.Width - t1.Width, 0, t1.Width, height, GraphicsUnit.Pixel);
+            g1.DrawImage(strip, new Rectangle(0, 0, left_cap.Width, left_cap.Height), 1, 0, left_cap.Width, height, GraphicsUnit.Pixel);
+            g2.DrawImage(strip, new Rectangle(0, 0, slice.Width, slice.Height), left_cap.Width + slice.Width + 1, 0, slice.Width, height, GraphicsUnit.Pixel);
+            g3.DrawImage(strip, new Rectangle(0, 0, right_cap.Width, right_cap.Height), strip.Width - right_cap.Width, 0, right_cap.Width, height, GraphicsUnit.Pixel);
 
-            Bitmap pp = new Bitmap(source);
+            Bitmap bar = new Bitmap(background);
             if (Convert.ToDouble(dp) != 0)
             {
-                Graphics g = Graphics.FromImage(pp);
-                g.DrawImage(mm, new Point(4, 5));
+                Graphics g = Graphics.FromImage(bar);
+                g.DrawImage(left_cap, new Point(4, 5));
                 // decimal.ToInt32 truncates toward zero, so 99.9 slices draws 99. A negative dp
                 // draws no slices, but both caps are still drawn.
-                int time = decimal.ToInt32(c);
-                for (int i = 0; i < time; i++)
+                int slice_count = decimal.ToInt32(fill_width);
+                for (int i = 0; i < slice_count; i++)
                 {
-                    g.DrawImage(r, new System.Drawing.Point(4 + mm.Width + r.Width * i, 5));
+                    g.DrawImage(slice, new System.Drawing.Point(4 + left_cap.Width + slice.Width * i, 5));
                 }
                 // The right cap is placed right after the last slice, so its position follows the
-                // rounded slice count and not the exact value of c.
-                g.DrawImage(t1, new System.Drawing.Point(mm.Width + r.Width * time + 4, 5));
+                // rounded slice count and not the exact value of fill_width.
+                g.DrawImage(right_cap, new System.Drawing.Point(left_cap.Width + slice.Width * slice_count + 4, 5));
                 g.Dispose();
             }
-            // Only pp is handed on; the pieces and their Graphics go now.
+            // Only bar is handed on; the pieces and their Graphics go now.
             g1.Dispose(); g2.Dispose(); g3.Dispose();
-            mm.Dispose(); r.Dispose(); t1.Dispose(); tt.Dispose(); source.Dispose();
-            return pp;
+            left_cap.Dispose(); slice.Dispose(); right_cap.Dispose(); strip.Dispose(); background.Dispose();
+            return bar;
         }
 
         /// <summary>
@@ -96,41 +96,41 @@ namespace BrinoMex
         /// </summary>
         public Bitmap drawBarS(Decimal dp)
         {
-            Bitmap source = global::BrinoMex.Properties.Resources.Bar_S;
-            Bitmap tt = global::BrinoMex.Properties.Resources.BRABENO_Lifeguard_Bar_s;
+            Bitmap strip = global::BrinoMex.Properties.Resources.Bar_S;
+            Bitmap background = global::BrinoMex.Properties.Resources.BRABENO_Lifeguard_Bar_s;
             int height = global::BrinoMex.Properties.Resources.Bar_S.Height;
-            Bitmap mm = new Bitmap(9, height);
-            Bitmap r = new Bitmap(1, height);
-            Bitmap t1 = new Bitmap(9, height);
-            Graphics g1 = Graphics.FromImage(mm);
-            Graphics g2 = Graphics.FromImage(r);
-            Graphics g3 = Graphics.FromImage(t1);
+            Bitmap left_cap = new Bitmap(9, height);
+            Bitmap slice = new Bitmap(1, height);
+            Bitmap right_cap = new Bitmap(9, height);
+            Graphics g1 = Graphics.FromImage(left_cap);
+            Graphics g2 = Graphics.FromImage(slice);
+            Graphics g3 = Graphics.FromImage(right_cap);
             // The caps are 9 pixels wide. The slice is the column at x = 10, and the right cap
-            // stops one pixel short of the source's right edge.
-            g1.DrawImage(source, new Rectangle(0, 0, mm.Width, mm.Height), 0, 0, mm.Width, height, GraphicsUnit.Pixel);
-            g2.DrawImage(source, new Rectangle(0, 0, r.Width, r.Height), mm.Width + 1, 0, r.Width, height, GraphicsUnit.Pixel);
-            g3.DrawImage(source, new Rectangle(0, 0, t1.Width, t1.Height), source.Width - t1.Width-1, 0, t1.Width, height, GraphicsUnit.Pixel);
+            // stops one pixel short of the strip's right edge.
+            g1.DrawImage(strip, new Rectangle(0, 0, left_cap.Width, left_cap.Height), 0, 0, left_cap.Width, height, GraphicsUnit.Pixel);
+            g2.DrawImage(strip, new Rectangle(0, 0, slice.Width, slice.Height), left_cap.Width + 1, 0, slice.Width, height, GraphicsUnit.Pixel);
+            g3.DrawImage(strip, new Rectangle(0, 0, right_cap.Width, right_cap.Height), strip.Width - right_cap.Width-1, 0, right_cap.Width, height, GraphicsUnit.Pixel);
 
-            Bitmap pp = new Bitmap(tt);
+            Bitmap bar = new Bitmap(background);
 
             if (Convert.ToDouble(dp) != 0)
             {
-                Graphics g = Graphics.FromImage(pp);
-                g.DrawImage(mm, new Point(4, 3));
+                Graphics g = Graphics.FromImage(bar);
+                g.DrawImage(left_cap, new Point(4, 3));
                 // The margin is 18 pixels for the caps plus 8. For example, a 126-pixel background
                 // at dp 25 gives (126-26)*0.25 = 25 slices.
-                Decimal c = (tt.Width - 18 - 8) * (dp / 100);
-                int time = decimal.ToInt32(c);
-                for (int i = 0; i < time; i++)
+                Decimal fill_width = (background.Width - 18 - 8) * (dp / 100);
+                int slice_count = decimal.ToInt32(fill_width);
+                for (int i = 0; i < slice_count; i++)
                 {
-                    g.DrawImage(r, new System.Drawing.Point(4 + mm.Width + r.Width * i, 3));
+                    g.DrawImage(slice, new System.Drawing.Point(4 + left_cap.Width + slice.Width * i, 3));
                 }
-                g.DrawImage(t1, new System.Drawing.Point(mm.Width + r.Width * time + 4, 3));
+                g.DrawImage(right_cap, new System.Drawing.Point(left_cap.Width + slice.Width * slice_count + 4, 3));
                 g.Dispose();
             }
             g1.Dispose(); g2.Dispose(); g3.Dispose();
-            mm.Dispose(); r.Dispose(); t1.Dispose(); tt.Dispose(); source.Dispose();
-            return pp;
+            left_cap.Dispose(); slice.Dispose(); right_cap.Dispose(); background.Dispose(); strip.Dispose();
+            return bar;
         }
 
         /// <summary>
