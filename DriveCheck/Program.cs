@@ -24,14 +24,14 @@ namespace DriveCheck
                     return;
                 }
 
-                string strFilePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Plugin";
+                string strPluginFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Plugin";
                 Process cmd1 = new Process();
 
-                cmd1.StartInfo.FileName = strFilePath + "\\" + "hyLifeTimeInfo.exe";
+                cmd1.StartInfo.FileName = strPluginFolder + "\\" + "hyLifeTimeInfo.exe";
 
                 // The lifetime data is written to "<drive>_smart.bin" under the Plugin folder beside
                 // this executable, where BrinoMex looks for it.
-                cmd1.StartInfo.Arguments = "-device=" + strSplit[1] +" -cmd=lifeTimeInfo -file=\"" + strFilePath + "\\" + strSplit[1] + "_smart.bin\" -b";
+                cmd1.StartInfo.Arguments = "-device=" + strSplit[1] +" -cmd=lifeTimeInfo -file=\"" + strPluginFolder + "\\" + strSplit[1] + "_smart.bin\" -b";
 
                 cmd1.StartInfo.UseShellExecute = false;
 
@@ -58,9 +58,9 @@ namespace DriveCheck
                 {
                     Process cmd2 = new Process();
 
-                    cmd2.StartInfo.FileName = strFilePath + "\\" + "hyLifeTimeInfo.exe";
+                    cmd2.StartInfo.FileName = strPluginFolder + "\\" + "hyLifeTimeInfo.exe";
 
-                    cmd2.StartInfo.Arguments = "-device=" + strSplit[1] + " -cmd=firmwareVersion -file=\"" + strFilePath + "\\" + strSplit[1] + ".bin\" -b";
+                    cmd2.StartInfo.Arguments = "-device=" + strSplit[1] + " -cmd=firmwareVersion -file=\"" + strPluginFolder + "\\" + strSplit[1] + ".bin\" -b";
 
                     cmd2.StartInfo.UseShellExecute = false;
 
