@@ -268,7 +268,7 @@ namespace BrinoMex
             {
               if (dot)
               {
-                tmp_decimal = Convert.ToDecimal(value / (Decimal) 1073741824L);
+                tmp_decimal = value / (Decimal) 1073741824L;
                 str = tmp_decimal.ToString("0.00") + " GB";
               }
               else
