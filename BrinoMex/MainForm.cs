@@ -760,7 +760,7 @@ namespace BrinoMex
                             // Capacity assumes 512-byte sectors. For example, 1,000,215,216
                             // sectors give 512,110,190,592 bytes.
                             if (mo["TotalSectors"] != null)
-                                deviceSize = decimal.Parse(mo["TotalSectors"].ToString()) * (decimal)512;
+                                deviceSize = decimal.Parse(mo["TotalSectors"].ToString()) * 512;
 
                             deviceName += iIndex;
                             ManagementObjectCollection disk_partitions = mo.GetRelated("Win32_DiskPartition");
@@ -814,7 +814,7 @@ namespace BrinoMex
                         decimal deviceSize = 0;
 
                         if (mo["TotalSectors"] != null)
-                            deviceSize = decimal.Parse(mo["TotalSectors"].ToString()) * (decimal)512;
+                            deviceSize = decimal.Parse(mo["TotalSectors"].ToString()) * 512;
                         // deviceName is the disk index followed by each drive letter, separated by
                         // spaces, for example "3 E: F:". It is the key for matching drives between
                         // scans. IsEmbestorSD and DoPhisonCommand split it and read the second
